@@ -1,0 +1,92 @@
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LineChart.Tests
+{
+    /// <summary>
+    /// Reaches a chart as a user does: shows it on a form, clicks its toolbar, sends mouse and keys to it.
+    /// </summary>
+    static class Ui
+    {
+        public static Form Show(Control control, int width = 900, int height = 453)
+        {
+            Form form = new Form();
+            form.ClientSize = new Size(width, height);
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static ToolStripItem Button(Control chart, string text)
+        {
+            ToolStrip strip = chart.Controls.OfType<ToolStrip>().Single();
+            return strip.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+        }
+
+        public static void Click(Control chart, string text)
+        {
+            Button(chart, text).PerformClick();
+            Application.DoEvents();
+        }
+
+        public static PictureBox Pic(Control chart)
+        {
+            return (PictureBox)chart.Controls["pic"];
+        }
+
+        public static Label ReadOut(Control chart)
+        {
+            return Pic(chart).Controls.OfType<TransPLabel>().Single();
+        }
+
+        public static Label Child(Control chart, string name)
+        {
+            return (Label)chart.Controls[name];
+        }
+
+        static void Raise(Control target, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { e });
+        }
+
+        public static void Down(Control chart, MouseButtons button, float x, float y)
+        {
+            Raise(Pic(chart), "OnMouseDown", new MouseEventArgs(button, 1, (int)Math.Round(x), (int)Math.Round(y), 0));
+        }
+
+        public static void Move(Control chart, MouseButtons button, float x, float y)
+        {
+            Raise(Pic(chart), "OnMouseMove", new MouseEventArgs(button, 0, (int)Math.Round(x), (int)Math.Round(y), 0));
+        }
+
+        public static void Up(Control chart, MouseButtons button, float x, float y)
+        {
+            Raise(Pic(chart), "OnMouseUp", new MouseEventArgs(button, 1, (int)Math.Round(x), (int)Math.Round(y), 0));
+        }
+
+        public static void Drag(Control chart, PointF from, PointF to)
+        {
+            Down(chart, MouseButtons.Left, from.X, from.Y);
+            Move(chart, MouseButtons.Left, to.X, to.Y);
+            Up(chart, MouseButtons.Left, to.X, to.Y);
+        }
+
+        public static void Key(Control chart, Keys key)
+        {
+            Raise(chart, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        public static Bitmap Image(Control chart)
+        {
+            return (Bitmap)Pic(chart).Image;
+        }
+    }
+}
