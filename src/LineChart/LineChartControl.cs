@@ -519,9 +519,11 @@ namespace LineChart
             {
                 _ToolBarButtonOthersMenu = value;
                 int count = _ToolBarButtonOthersMenu.Items.Count;
+                ToolStripItem[] items = new ToolStripItem[count];
+                _ToolBarButtonOthersMenu.Items.CopyTo(items, 0);
                 for (int i = 0; i < count; i++)
                 {
-                    toolStripButtonOthers.DropDownItems.Add(_ToolBarButtonOthersMenu.Items[0] as ToolStripMenuItem);
+                    toolStripButtonOthers.DropDownItems.Add(items[i] as ToolStripMenuItem);
                 }
                 toolStripButtonOthers.Visible = true;
             }
@@ -1569,7 +1571,7 @@ namespace LineChart
         /// <returns></returns>
         public DateTime FloatToDateTime(float fdata)
         {
-            Int64 ticks = (Int64)(fdata * m_DateRatio + m_BaseTicks);
+            Int64 ticks = (Int64)((double)fdata * m_DateRatio + m_BaseTicks);
             DateTime dtret = new DateTime(ticks);
             return dtret;
         }

@@ -1158,7 +1158,7 @@ namespace LineChart
         }
         public DateTime FloatToDateTime(float fdata)
         {
-            long trueData = (long)(fdata * m_DateRatio + m_BaseTicks);
+            long trueData = (long)((double)fdata * m_DateRatio + m_BaseTicks);
             DateTime dt = new DateTime(trueData);
             return dt;
         }

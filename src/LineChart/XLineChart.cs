@@ -1255,7 +1255,7 @@ namespace LineChart
         }
         public DateTime FloatToDateTime(float fdata)
         {
-            long tickes = (long)(fdata * m_DateRatio + m_BaseTicks);
+            long tickes = (long)((double)fdata * m_DateRatio + m_BaseTicks);
             return new DateTime(tickes);
         }
         public DateTime DoubleToDateTime(double fdata)

@@ -52,6 +52,14 @@ namespace LineChart.Tests
             return (Label)chart.Controls[name];
         }
 
+        /// <summary>
+        /// The horizontal bars of the extra cursor marks, in the order of CursorCount.
+        /// </summary>
+        public static Label[] Marks(Control chart)
+        {
+            return chart.Controls.OfType<Label>().Where(l => l.Name == "" && l.Width > l.Height).Reverse().ToArray();
+        }
+
         static void Raise(Control target, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, new object[] { e });
@@ -82,6 +90,41 @@ namespace LineChart.Tests
         public static void Key(Control chart, Keys key)
         {
             Raise(chart, "OnKeyDown", new KeyEventArgs(key));
+        }
+
+        /// <summary>
+        /// Pixel of a data point on a chart's picture box, from the view the chart exposes.
+        /// </summary>
+        public static PointF Px(dynamic chart, float x, float y)
+        {
+            PictureBox pic = Pic(chart);
+            int width = pic.Width - 2 * chart.XChartInset;
+            int height = pic.Height - 2 * chart.YChartInset;
+            float left = chart.m_XOrigin - chart.m_XExtense / 2;
+            float bottom = chart.m_YOrigin - chart.m_YExtense / 2;
+            return new PointF(chart.XChartInset + (x - left) * width / chart.m_XExtense,
+                chart.YChartInset + height - (y - bottom) * height / chart.m_YExtense);
+        }
+
+        /// <summary>
+        /// Asserts a pixel position within one pixel of rounding.
+        /// </summary>
+        public static void Near(float expected, float actual)
+        {
+            Assert.InRange(actual, expected - 1.5f, expected + 1.5f);
+        }
+
+        /// <summary>
+        /// Whether a colour is painted at a point, within one pixel of rounding.
+        /// </summary>
+        public static bool Shows(Image image, PointF at, Color color)
+        {
+            Bitmap bitmap = (Bitmap)image;
+            for (int x = (int)at.X - 1; x <= (int)at.X + 1; x++)
+                for (int y = (int)at.Y - 1; y <= (int)at.Y + 1; y++)
+                    if (bitmap.GetPixel(x, y).ToArgb() == color.ToArgb())
+                        return true;
+            return false;
         }
 
         public static Bitmap Image(Control chart)
