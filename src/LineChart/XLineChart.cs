@@ -1936,16 +1936,16 @@ namespace LineChart
                         maxYValue = maxYValue <= y ? maxYValue : y;
                     }
                 }
-                if (minYValue < 0.01f) minYValue = 0.01F;
-                if (minYValue >= 0)
-                    minYValue = (float)(minYValue * 1.5);
-                else
-                    minYValue = (float)(minYValue / 1.5);
-                if (maxYValue >= 0)
-                    maxYValue = (float)(maxYValue / 1.5);
-                else
-                    maxYValue = (float)(maxYValue * 1.5);
             }
+            if (minYValue < 0.01f) minYValue = 0.01F;
+            if (minYValue >= 0)
+                minYValue = (float)(minYValue * 1.5);
+            else
+                minYValue = (float)(minYValue / 1.5);
+            if (maxYValue >= 0)
+                maxYValue = (float)(maxYValue / 1.5);
+            else
+                maxYValue = (float)(maxYValue * 1.5);
         }
         private void InitGraph()
         {
