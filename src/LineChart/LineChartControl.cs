@@ -2048,6 +2048,7 @@ namespace LineChart
                 font.Dispose();
                 orgn.Dispose();
                 rgn.Dispose();
+                this.Draw();
                 return bmp;
             }
             catch (Exception ex)

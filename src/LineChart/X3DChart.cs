@@ -1131,6 +1131,7 @@ namespace LineChart
                 font.Dispose();
                 regionAll.Dispose();
                 regionClip.Dispose();
+                Draw();
                 return printImage;
             }
             catch (Exception ex)

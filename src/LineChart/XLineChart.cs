@@ -1225,6 +1225,7 @@ namespace LineChart
                 f.Dispose();
                 m_RegionAll.Dispose();
                 m_RegionClip.Dispose();
+                Draw();
                 return m_ChartBitmap;
             }
             catch (Exception ex)

@@ -313,6 +313,9 @@ namespace LineChart.Tests
             float x = 40 + 320 * (2 - (chart.m_XOrigin - chart.m_XExtense / 2)) / chart.m_XExtense;
             float y = 260 - 220 * (8 - (chart.m_YOrigin - chart.m_YExtense / 2)) / chart.m_YExtense;
             Assert.True(Ui.Shows(print, new PointF(x, y), Color.Black));
+
+            Ui.Down(chart, MouseButtons.Left, Px(3).X, 100);
+            Ui.Near((int)Px(3).X, v1.Left);
         }
 
         [Fact]
