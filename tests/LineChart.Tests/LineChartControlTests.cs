@@ -306,16 +306,10 @@ namespace LineChart.Tests
             Assert.Equal(Color.Red.ToArgb(), copy.GetPixel(v1.Left, 200).ToArgb());
             Assert.NotEqual(Color.Red.ToArgb(), Ui.Image(chart).GetPixel(v1.Left, 200).ToArgb());
 
-            Bitmap print = (Bitmap)chart.GeneratePrintImage(400, 300);
-            Assert.Equal(new Size(400, 300), print.Size);
-            Assert.Equal(Color.White.ToArgb(), print.GetPixel(20, 20).ToArgb());
-            Assert.Equal(Color.Black.ToArgb(), print.GetPixel(40, 150).ToArgb());
+            Bitmap print = Ui.Print(chart, Px(3).X);
             float x = 40 + 320 * (2 - (chart.m_XOrigin - chart.m_XExtense / 2)) / chart.m_XExtense;
             float y = 260 - 220 * (8 - (chart.m_YOrigin - chart.m_YExtense / 2)) / chart.m_YExtense;
             Assert.True(Ui.Shows(print, new PointF(x, y), Color.Black));
-
-            Ui.Down(chart, MouseButtons.Left, Px(3).X, 100);
-            Ui.Near((int)Px(3).X, v1.Left);
         }
 
         [Fact]

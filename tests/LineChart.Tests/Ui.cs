@@ -127,6 +127,22 @@ namespace LineChart.Tests
             return false;
         }
 
+        /// <summary>
+        /// Prints a chart at 400 x 300, checks its black frame on white, then that a cursor click at cursorX
+        /// lands there again, in the chart's own view.
+        /// </summary>
+        public static Bitmap Print(dynamic chart, float cursorX)
+        {
+            Bitmap print = (Bitmap)chart.GeneratePrintImage(400, 300);
+            Assert.Equal(new Size(400, 300), print.Size);
+            Assert.Equal(Color.White.ToArgb(), print.GetPixel(20, 20).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), print.GetPixel(40, 150).ToArgb());
+
+            Down(chart, MouseButtons.Left, cursorX, 100);
+            Near((int)cursorX, Child(chart, "lbl_CursorV").Left);
+            return print;
+        }
+
         public static Bitmap Image(Control chart)
         {
             return (Bitmap)Pic(chart).Image;

@@ -222,13 +222,7 @@ namespace LineChart.Tests
             Bitmap copy = (Bitmap)chart.GeneratePrintImage();
             Assert.Equal(Color.Orchid.ToArgb(), copy.GetPixel(v2.Left, 200).ToArgb());
 
-            Bitmap print = (Bitmap)chart.GeneratePrintImage(400, 300);
-            Assert.Equal(new Size(400, 300), print.Size);
-            Assert.Equal(Color.White.ToArgb(), print.GetPixel(20, 20).ToArgb());
-            Assert.Equal(Color.Black.ToArgb(), print.GetPixel(40, 100).ToArgb());
-
-            Ui.Down(chart, MouseButtons.Left, Px(2, 0).X, 100);
-            Ui.Near((int)Px(2, 0).X, Ui.Child(chart, "lbl_CursorV").Left);
+            Ui.Print(chart, Px(2, 0).X);
         }
 
         [Fact]
