@@ -1766,7 +1766,7 @@ namespace LineChart
                 m_ScaleYprimary = this.m_YExtense;
 
                 //放缩中心点位置 -- 由于图是颠倒的，所以需要反向后为正常时的中心点
-                m_OriginXprimary = (float)Math.Floor((fxmax + fxmin) / 2.0);
+                m_OriginXprimary = (float)((fxmax + fxmin) / 2.0);
                 m_OriginYprimary = (fymin + fymax) / 2.0f;
 
                 //为什么还要赋值？ 原因：在自动刷新的情况下，虽然有缩放的值，但是后面缩放后的值不能再用了。只能用原始的值。

@@ -1865,7 +1865,7 @@ namespace LineChart
                 m_MaxYValue = minyValue;
                 m_ScaleXprimary = m_XExtense;
                 m_ScaleYprimary = m_YExtense;
-                m_OriginXprimary = (float)Math.Floor((minxValue + maxxValue) / 2);
+                m_OriginXprimary = (minxValue + maxxValue) / 2;
                 m_OriginYprimary = (maxyValue + minyValue) / 2;
                 m_XOrigin = m_OriginXprimary;
                 m_YOrigin = m_OriginYprimary;

@@ -1982,7 +1982,7 @@ namespace LineChart
                 m_ScaleXprimary = m_XExtense;
                 m_ScaleYprimary = m_YExtense;
 
-                m_OriginXprimary = (float)Math.Floor((minPointValue + maxPointValue) / 2);
+                m_OriginXprimary = (minPointValue + maxPointValue) / 2;
                 m_OriginYprimary = (maxYValue + minYValue) / 2;
 
                 this.m_XOrigin = this.m_OriginXprimary;

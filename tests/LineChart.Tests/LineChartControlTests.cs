@@ -42,6 +42,9 @@ namespace LineChart.Tests
             Assert.Equal(10 * 1.5f - 2 / 1.5f, chart.m_YExtense, 4);
             Assert.Equal((10 * 1.5f + 2 / 1.5f) / 2, chart.m_YOrigin, 4);
             Assert.Equal("X: 4.00  Y: 10.00 ", chart.CurrentString);
+
+            Plot(new[] { new PointF(0.2f, 2), new PointF(3.7f, 4) });
+            Ui.InView(chart, 0.2f, 3.7f);
         }
 
         [Fact]

@@ -107,6 +107,16 @@ namespace LineChart.Tests
         }
 
         /// <summary>
+        /// Asserts that the first and the last X of the data lie inside the chart's fitted view.
+        /// </summary>
+        public static void InView(dynamic chart, float first, float last)
+        {
+            float left = chart.m_XOrigin - chart.m_XExtense / 2, right = chart.m_XOrigin + chart.m_XExtense / 2;
+            Assert.InRange(first, left, right);
+            Assert.InRange(last, left, right);
+        }
+
+        /// <summary>
         /// Asserts a pixel position within one pixel of rounding.
         /// </summary>
         public static void Near(float expected, float actual)

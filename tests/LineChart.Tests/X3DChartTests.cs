@@ -63,7 +63,8 @@ namespace LineChart.Tests
             float sin = (float)Math.Sin(Angle), cos = (float)Math.Cos(Angle);
 
             Assert.Equal((float)Math.Ceiling(2 + cos), chart.m_XExtense);
-            Assert.Equal((float)Math.Floor((2 + cos) / 2), chart.m_XOrigin);
+            Assert.Equal((2 + cos) / 2, chart.m_XOrigin, 4);
+            Ui.InView(chart, 0, 2 + cos);
             Assert.Equal(6 + 6 * sin, chart.m_YExtense, 3);
             Assert.Equal((6 + 6 * sin) / 2, chart.m_YOrigin, 3);
             Bitmap image = Ui.Image(chart);

@@ -49,7 +49,8 @@ namespace LineChart.Tests
             Plot(Serial("a", Color.Lime, 1, 3, 2, 2), Serial("b", Color.Magenta, 2, 6, 4, 5));
 
             Assert.Equal(3f, chart.m_XExtense);
-            Assert.Equal(1f, chart.m_XOrigin);
+            Assert.Equal(1.5f, chart.m_XOrigin);
+            Ui.InView(chart, 0, 3);
             Assert.Equal(6 * 1.5f - 1 / 1.5f, chart.m_YExtense, 4);
             Assert.Equal((6 * 1.5f + 1 / 1.5f) / 2, chart.m_YOrigin, 4);
             Assert.True(Ui.Shows(Ui.Image(chart), Px(0.5f, 2), Color.Red));
