@@ -27,6 +27,8 @@ namespace LineChartExample
             form.Text = "LineChart 示例";
             form.ClientSize = new Size(1000, 560);
             form.Controls.Add(tabs);
+            form.ActiveControl = tabs.TabPages[0].Controls[0];
+            tabs.SelectedIndexChanged += delegate { tabs.SelectedTab.Controls[0].Select(); };
             Application.Run(form);
         }
 
