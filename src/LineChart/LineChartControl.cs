@@ -893,6 +893,7 @@ namespace LineChart
                 this.m_GPic = Graphics.FromHwnd(this.pic.Handle);
                 m_GPic.Clip = this.m_RegionClip;
                 this.m_GPic.DrawRectangle(m_PenCursor, GetZoomWindowRect());
+                this.m_GPic.Dispose();
             }
         }
 

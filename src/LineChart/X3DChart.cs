@@ -771,6 +771,7 @@ namespace LineChart
                     m_GPic = Graphics.FromHwnd(pic.Handle);
                     m_GPic.Clip = m_RegionClip;
                     m_GPic.DrawRectangle(m_PenCursor, GetZoomWindowRect());
+                    m_GPic.Dispose();
                 }
             }
         }

@@ -880,6 +880,7 @@ namespace LineChart
                 m_GPic = Graphics.FromHwnd(pic.Handle);
                 m_GPic.Clip = m_RegionClip;
                 m_GPic.DrawRectangle(m_PenCursor, this.GetZoomWindowRect());
+                m_GPic.Dispose();
             }
         }
         private void pic_MouseUp(object sender, MouseEventArgs e)

@@ -118,6 +118,7 @@ namespace LineChart.Tests
             Ui.Click(chart, "窗口缩放");
 
             Ui.Drag(chart, Px(1), new PointF(Px(1).X + 3, Px(1).Y + 3));
+            Assert.True(Ui.Released(chart));
             Assert.Equal(x, chart.m_XExtense);
             Assert.Equal(y, chart.m_YExtense);
 

@@ -87,6 +87,22 @@ namespace LineChart.Tests
             Up(chart, MouseButtons.Left, to.X, to.Y);
         }
 
+        /// <summary>
+        /// Whether the Graphics that the chart drew its zoom window with has been disposed.
+        /// </summary>
+        public static bool Released(Control chart)
+        {
+            Graphics g = (Graphics)chart.GetType().GetField("m_GPic", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
+            try
+            {
+                return g.Clip == null;
+            }
+            catch (ArgumentException)
+            {
+                return true;
+            }
+        }
+
         public static void Key(Control chart, Keys key)
         {
             Raise(chart, "OnKeyDown", new KeyEventArgs(key));

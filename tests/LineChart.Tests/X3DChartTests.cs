@@ -123,6 +123,7 @@ namespace LineChart.Tests
 
             Ui.Click(chart, "窗口缩放");
             Ui.Drag(chart, Px(0, 2), Px(2, 6));
+            Assert.True(Ui.Released(chart));
             Assert.Equal(2f, chart.m_XExtense, 1);
             Assert.Equal(4f, chart.m_YExtense, 1);
 

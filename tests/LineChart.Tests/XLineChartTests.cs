@@ -142,6 +142,7 @@ namespace LineChart.Tests
 
             Ui.Click(chart, "窗口缩放");
             Ui.Drag(chart, Px(1, 2), Px(3, 4));
+            Assert.True(Ui.Released(chart));
             Assert.Equal(2f, chart.m_XExtense, 1);
             Assert.Equal(2f, chart.m_YExtense, 1);
             Assert.Equal(3f, chart.m_YOrigin, 1);
