@@ -1542,7 +1542,7 @@ namespace LineChart
         /// <returns></returns>
         public float DateTimeToFloat(DateTime dt)
         {
-            return (DateTimeToLong(dt) - this.m_BaseTicks) / m_DateRatio;
+            return (float)((DateTimeToLong(dt) - this.m_BaseTicks) / (double)m_DateRatio);
         }
 
         /// <summary>
@@ -1552,7 +1552,7 @@ namespace LineChart
         /// <returns></returns>
         public double DateTimeToDouble(DateTime dt)
         {
-            return (DateTimeToLong(dt) - this.m_BaseTicks) / m_DateRatio;
+            return (DateTimeToLong(dt) - this.m_BaseTicks) / (double)m_DateRatio;
         }
 
         /// <summary>

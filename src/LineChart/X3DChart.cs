@@ -1147,12 +1147,12 @@ namespace LineChart
         }
         public float DateTimeToFloat(DateTime dt)
         {
-            return (float)((DateTimeToLong(dt) - m_BaseTicks) / m_DateRatio);
+            return (float)((DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
         }
         private const int m_DateRatio = 10000000;
         public double DateTimeToDouble(DateTime dt)
         {
-            return (double)((DateTimeToLong(dt) - m_BaseTicks) / m_DateRatio);
+            return (double)((DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
         }
         public long DateTimeToLong(DateTime dt)
         {

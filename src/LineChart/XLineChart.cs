@@ -1245,11 +1245,11 @@ namespace LineChart
         }
         public float DateTimeToFloat(DateTime dt)
         {
-            return (this.DateTimeToLong(dt) - m_BaseTicks) / m_DateRatio;
+            return (float)((this.DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
         }
         public double DateTimeToDouble(DateTime dt)
         {
-            return (this.DateTimeToLong(dt) - m_BaseTicks) / m_DateRatio;
+            return (this.DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio;
         }
         public long DateTimeToLong(DateTime dt)
         {

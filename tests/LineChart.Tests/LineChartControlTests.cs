@@ -258,11 +258,11 @@ namespace LineChart.Tests
         }
 
         [Fact]
-        public void DateConversionsCountWholeSecondsFrom2008()
+        public void DateConversionsCountSecondsFrom2008()
         {
             DateTime t = new DateTime(2008, 1, 2, 0, 1, 30, 700);
-            Assert.Equal(86490f, chart.DateTimeToFloat(t));
-            Assert.Equal(86490d, chart.DateTimeToDouble(t));
+            Assert.Equal(86490.7f, chart.DateTimeToFloat(t), 2);
+            Assert.Equal(86490.7d, chart.DateTimeToDouble(t), 6);
             Assert.Equal(new DateTime(2008, 1, 2, 0, 1, 30), chart.DoubleToDateTime(86490));
             Assert.Equal(new DateTime(2008, 1, 1, 0, 0, 10), chart.FloatToDateTime(10));
         }
