@@ -1803,10 +1803,10 @@ namespace LineChart
                 {
                     float Y = m_PointsInput[0].Y;
                     float X = m_PointsInput[0].X;
-                    minXValue = X + X * 0.1f + 1;
-                    maxXValue = X - X * 0.1f - 1;
-                    minYValue = Y + Y * 0.1f + 1;
-                    maxYValue = Y - Y * 0.1f - 1;
+                    minXValue = Math.Max(minXValue, X + X * 0.1f + 1);
+                    maxXValue = Math.Min(maxXValue, X - X * 0.1f - 1);
+                    minYValue = Math.Max(minYValue, Y + Y * 0.1f + 1);
+                    maxYValue = Math.Min(maxYValue, Y - Y * 0.1f - 1);
                 }
                 else
                 {

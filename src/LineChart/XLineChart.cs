@@ -1921,10 +1921,10 @@ namespace LineChart
                 {
                     float tempX = m_PointsInput[0].X;
                     float tempY = m_PointsInput[0].Y;
-                    minXValue = tempX + tempX * 0.1F + 1;
-                    maxXValue = tempX - tempX * 0.1F - 1;
-                    minYValue = tempY + tempY * 0.1F + 1;
-                    maxYValue = tempY - tempY * 0.1F - 1;
+                    minXValue = Math.Max(minXValue, tempX + tempX * 0.1F + 1);
+                    maxXValue = Math.Min(maxXValue, tempX - tempX * 0.1F - 1);
+                    minYValue = Math.Max(minYValue, tempY + tempY * 0.1F + 1);
+                    maxYValue = Math.Min(maxYValue, tempY - tempY * 0.1F - 1);
                 }
                 else
                 {

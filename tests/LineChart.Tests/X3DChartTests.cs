@@ -79,6 +79,13 @@ namespace LineChart.Tests
         }
 
         [Fact]
+        public void AOnePointSeriesDoesNotNarrowTheFitOfTheOthers()
+        {
+            Plot(XLineChartTests.Serial("a", Color.Lime, 1, 3, 2, 2), XLineChartTests.Serial("b", Color.Magenta, 5));
+            Ui.InView(chart, 0, 3);
+        }
+
+        [Fact]
         public void WithoutSeriesStartDrawDrawsNothing()
         {
             chart.StartDraw();

@@ -58,6 +58,13 @@ namespace LineChart.Tests
         }
 
         [Fact]
+        public void AOnePointSeriesDoesNotNarrowTheFitOfTheOthers()
+        {
+            Plot(Serial("a", Color.Lime, 1, 3, 2, 2), Serial("b", Color.Magenta, 5));
+            Ui.InView(chart, 0, 3);
+        }
+
+        [Fact]
         public void SeriesNamesAreDefaultedAndDrawnAtTheFirstOrLastPoint()
         {
             chart.ShowSerialsName = true;
