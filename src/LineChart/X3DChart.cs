@@ -1269,6 +1269,7 @@ namespace LineChart
                 x = m_ChartWidth + m_XChartInset;
             PointF[] tmparr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
             m_ReversedTransMatrix.TransformPoints(tmparr);
+            tmparr[0].X -= m_SelectSerialXPY;
             if (m_ptsOld.IsEmpty)
             {
                 m_ptsOld = tmparr[0];
@@ -1340,6 +1341,8 @@ namespace LineChart
         {
             PointF[] tmparr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
             m_ReversedTransMatrix.TransformPoints(tmparr);
+            tmparr[0].X -= m_SelectSerialXPY;
+            tmparr[0].Y -= m_SelectSerialYPY;
             float ts = Math.Abs(5 / m_ScaleX);
             float tt = Math.Abs(5 / m_ScaleY);
             for (int t = 0; t < m_PickPoints.Count; t++)
@@ -1728,7 +1731,7 @@ namespace LineChart
                     PointF[] pk = new PointF[m_PickPoints.Count];
                     for (int i = 0; i < m_PickPoints.Count; i++)
                     {
-                        pk[i] = new PointF(m_PointsInput[(int)m_PickPoints[i]].X, m_PointsInput[(int)m_PickPoints[i]].Y);
+                        pk[i] = new PointF(m_PointsInput[(int)m_PickPoints[i]].X + m_SelectSerialXPY, m_PointsInput[(int)m_PickPoints[i]].Y + m_SelectSerialYPY);
                     }
                     m_TransMatrix.TransformPoints(pk);
                     if (IsErase)

@@ -113,6 +113,23 @@ namespace LineChart.Tests
         }
 
         [Fact]
+        public void CursorAndHotPointClicksOnADeeperSeriesFindItsOwnPoints()
+        {
+            chart.EnablePickPoints = true;
+            float[] ys = Enumerable.Range(0, 20).Select(i => (float)(i % 4)).ToArray();
+            XSerials[] s = Plot(XLineChartTests.Serial("a", Color.Lime, ys), XLineChartTests.Serial("b", Color.Magenta, ys.Select(y => y + 5).ToArray()));
+            SerialsMenu().DropDownItems[1].PerformClick();
+            Ui.Click(chart, "游标");
+
+            Ui.Down(chart, MouseButtons.Left, Deep(10, 0, 1, 2).X, 100);
+            Assert.Equal("X:10.00,Y:7.00", Ui.ReadOut(chart).Text);
+            Ui.Click(chart, "热点选择");
+            Ui.Down(chart, MouseButtons.Left, Deep(10, 7, 1, 2).X, Deep(10, 7, 1, 2).Y);
+            Assert.Equal(new object[] { s[1].PointsInput[10] }, chart.PickPoints.ToArray());
+            Assert.True(Ui.Shows(Ui.Image(chart), Deep(10, 7, 1, 2), Color.Red));
+        }
+
+        [Fact]
         public void ZoomButtonsWindowZoomAndPanChangeTheViewAndFitHidesTheCursors()
         {
             PlotTwo();
