@@ -948,6 +948,7 @@ namespace LineChart
                 (m_Serials[i] as XSerials).IsSelect = false;
             (item.Tag as XSerials).IsSelect = true;
             SetSerialsMenuChecked();
+            SetCursorsVisible(false);
             Draw();
         }
         private void X3DChart_Load(object sender, EventArgs e)
@@ -1489,6 +1490,8 @@ namespace LineChart
             }
             if (selSerial != null)
                 DrawOneSerial(selSerial, selSerialIndex);
+            if (m_CursorPos >= m_PointsInput.Length)
+                m_CursorPos = m_PointsInput.Length - 1;
         }
         /// <summary>
         /// 画坐标轴

@@ -1056,6 +1056,7 @@ namespace LineChart
                 ((XSerials)m_Serials[i]).IsSelect = false;
             ((XSerials)item.Tag).IsSelect = true;
             this.SetSerialsMenuChecked();
+            this.SetCursorsVisible(false);
             Draw();
         }
 
@@ -1597,6 +1598,8 @@ namespace LineChart
             }
             if (S != null)
                 DrawOneSerial(S);
+            if (m_CursorPos >= m_PointsInput.Length)
+                m_CursorPos = m_PointsInput.Length - 1;
 
         }
         void DrawAxis()

@@ -130,6 +130,23 @@ namespace LineChart.Tests
         }
 
         [Fact]
+        public void TheCursorStaysOnTheActiveSeriesWhenTheSeriesDifferInLength()
+        {
+            Plot(XLineChartTests.Serial("a", Color.Lime, 1, 3, 2), XLineChartTests.Serial("b", Color.Magenta, 2, 6, 4, 5, 3));
+            Ui.Click(chart, "游标");
+            Ui.Key(chart, Keys.Left);
+
+            SerialsMenu().DropDownItems[1].PerformClick();
+            Ui.Down(chart, MouseButtons.Left, Deep(4, 0, 1, 2).X, 100);
+            Ui.Down(chart, MouseButtons.Right, Deep(1, 0, 1, 2).X, 100);
+            Assert.Equal("X:4.00,Y:3.00  (ΔX:-3.00,ΔY:3.00)", Ui.ReadOut(chart).Text);
+            SerialsMenu().DropDownItems[0].PerformClick();
+            Assert.False(Ui.ReadOut(chart).Visible);
+            Ui.Key(chart, Keys.Left);
+            Assert.Equal("X:0.00,Y:1.00", Ui.ReadOut(chart).Text);
+        }
+
+        [Fact]
         public void ZoomButtonsWindowZoomAndPanChangeTheViewAndFitHidesTheCursors()
         {
             PlotTwo();

@@ -121,6 +121,24 @@ namespace LineChart.Tests
         }
 
         [Fact]
+        public void TheCursorStaysOnTheActiveSeriesWhenTheSeriesDifferInLength()
+        {
+            Plot(Serial("a", Color.Lime, 1, 3, 2), Serial("b", Color.Magenta, 2, 6, 4, 5, 3));
+            Ui.Click(chart, "游标");
+            Ui.Key(chart, Keys.Left);
+
+            ToolStripDropDownButton menu = (ToolStripDropDownButton)Ui.Button(chart, "活动序列");
+            menu.DropDownItems[1].PerformClick();
+            Ui.Down(chart, MouseButtons.Left, Px(4, 0).X, 100);
+            Ui.Down(chart, MouseButtons.Right, Px(1, 0).X, 100);
+            Assert.Equal("X:4.00,Y:3.00  (ΔX:-3.00,ΔY:3.00)", Ui.ReadOut(chart).Text);
+            menu.DropDownItems[0].PerformClick();
+            Assert.False(Ui.ReadOut(chart).Visible);
+            Ui.Key(chart, Keys.Left);
+            Assert.Equal("X:0.00,Y:1.00", Ui.ReadOut(chart).Text);
+        }
+
+        [Fact]
         public void OneSeriesHidesTheSeriesMenu()
         {
             Plot(Serial("a", Color.Lime, 1, 3, 2));
