@@ -1799,7 +1799,7 @@ namespace LineChart
         /// <summary>
         /// 遍历，找出最大值和最小值，而且不同Serial的值应该可以不同；
         /// </summary>
-        private void CalMinAndMaxValue(ref float minXValue, ref float maxXValue, ref float minYValue, ref float maxYValue)
+        private void CalMinAndMaxValue(ref float maxXValue, ref float minXValue, ref float maxYValue, ref float minYValue)
         {
             for (int s = 0; s < m_Serials.Count; s++)
             {
@@ -1809,10 +1809,10 @@ namespace LineChart
                 {
                     float Y = m_PointsInput[0].Y;
                     float X = m_PointsInput[0].X;
-                    minXValue = Math.Max(minXValue, X + X * 0.1f + 1);
-                    maxXValue = Math.Min(maxXValue, X - X * 0.1f - 1);
-                    minYValue = Math.Max(minYValue, Y + Y * 0.1f + 1);
-                    maxYValue = Math.Min(maxYValue, Y - Y * 0.1f - 1);
+                    maxXValue = Math.Max(maxXValue, X + X * 0.1f + 1);
+                    minXValue = Math.Min(minXValue, X - X * 0.1f - 1);
+                    maxYValue = Math.Max(maxYValue, Y + Y * 0.1f + 1);
+                    minYValue = Math.Min(minYValue, Y - Y * 0.1f - 1);
                 }
                 else
                 {
@@ -1825,16 +1825,16 @@ namespace LineChart
                             Y = m_PointsInput[i].Y;
                             X = m_PointsInput[i].X;
                         }
-                        minXValue = minXValue >= X ? minXValue : X;
-                        maxXValue = maxXValue <= X ? maxXValue : X;
-                        minYValue = minYValue >= Y ? minYValue : Y;
-                        maxYValue = maxYValue <= Y ? maxYValue : Y;
+                        maxXValue = maxXValue >= X ? maxXValue : X;
+                        minXValue = minXValue <= X ? minXValue : X;
+                        maxYValue = maxYValue >= Y ? maxYValue : Y;
+                        minYValue = minYValue <= Y ? minYValue : Y;
                     }
-                    maxYValue = 0;
+                    minYValue = 0;
                 }
             }
-            minYValue = minYValue + sinx * Math.Abs(maxYValue - minYValue);
-            minXValue = minXValue + cosx * Math.Abs(maxXValue - minXValue) / 2;
+            maxYValue = maxYValue + sinx * Math.Abs(minYValue - maxYValue);
+            maxXValue = maxXValue + cosx * Math.Abs(minXValue - maxXValue) / 2;
         }
         private void InitGraph()
         {
@@ -1846,34 +1846,34 @@ namespace LineChart
                 m_Number = m_Serials.Count;
                 m_Width = pic.Width;
                 m_Height = pic.Height;
-                float minxValue = float.MinValue;
-                float maxxValue = float.MaxValue;
+                float maxXValue = float.MinValue;
+                float minXValue = float.MaxValue;
                 //计算最小曲线的值。选取纵坐标的值，赋值给最小纵坐标.在计算之前赋值最小值和最大值。
-                float minyValue = float.MinValue;
-                float maxyValue = float.MaxValue;
-                CalMinAndMaxValue(ref minxValue, ref maxxValue, ref minyValue, ref maxyValue);
+                float maxYValue = float.MinValue;
+                float minYValue = float.MaxValue;
+                CalMinAndMaxValue(ref maxXValue, ref minXValue, ref maxYValue, ref minYValue);
                 if (m_IsLog)
                 {
-                    minyValue = Math.Abs(maxyValue);//绝对值设置成最小值
+                    maxYValue = Math.Abs(minYValue);//绝对值设置成最小值
                 }
-                if (Math.Abs(minyValue - maxyValue) <= m_ERR)
+                if (Math.Abs(maxYValue - minYValue) <= m_ERR)
                 {
-                    minyValue = minyValue + Math.Abs(minyValue) * 0.1f + 0.1f;
-                    maxyValue = maxyValue - Math.Abs(maxyValue) * 0.1f - 0.1f;
+                    maxYValue = maxYValue + Math.Abs(maxYValue) * 0.1f + 0.1f;
+                    minYValue = minYValue - Math.Abs(minYValue) * 0.1f - 0.1f;
                 }
-                if (Math.Abs(minxValue - maxxValue) <= m_ERR)
+                if (Math.Abs(maxXValue - minXValue) <= m_ERR)
                 {
-                    minxValue = minxValue + Math.Abs(minxValue) * 0.1f + 0.1f;
-                    maxxValue = maxxValue - Math.Abs(maxxValue) * 0.1f - 0.1f;
+                    maxXValue = maxXValue + Math.Abs(maxXValue) * 0.1f + 0.1f;
+                    minXValue = minXValue - Math.Abs(minXValue) * 0.1f - 0.1f;
                 }
-                m_XExtense = (float)Math.Ceiling(Math.Abs(minxValue - maxxValue));
-                m_YExtense = Math.Abs(minyValue - maxyValue);//前曲线最大值减去最小值。
-                m_MinYValue = maxyValue;
-                m_MaxYValue = minyValue;
+                m_XExtense = (float)Math.Ceiling(Math.Abs(maxXValue - minXValue));
+                m_YExtense = Math.Abs(maxYValue - minYValue);//前曲线最大值减去最小值。
+                m_MinYValue = minYValue;
+                m_MaxYValue = maxYValue;
                 m_ScaleXprimary = m_XExtense;
                 m_ScaleYprimary = m_YExtense;
-                m_OriginXprimary = (minxValue + maxxValue) / 2;
-                m_OriginYprimary = (maxyValue + minyValue) / 2;
+                m_OriginXprimary = (maxXValue + minXValue) / 2;
+                m_OriginYprimary = (minYValue + maxYValue) / 2;
                 m_XOrigin = m_OriginXprimary;
                 m_YOrigin = m_OriginYprimary;
                 if (m_IsPrimaryWindowZoomMinus)

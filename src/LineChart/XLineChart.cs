@@ -1914,7 +1914,7 @@ namespace LineChart
 
             return new Rectangle(xMin, yMin, xMax - xMin, yMax - yMin);
         }
-        private void CalMinAndMaxValue(ref float minXValue, ref float maxXValue, ref float minYValue, ref float maxYValue)
+        private void CalMinAndMaxValue(ref float maxXValue, ref float minXValue, ref float maxYValue, ref float minYValue)
         {
             for (int k = 0; k < m_Serials.Count; k++)
             {
@@ -1924,10 +1924,10 @@ namespace LineChart
                 {
                     float tempX = m_PointsInput[0].X;
                     float tempY = m_PointsInput[0].Y;
-                    minXValue = Math.Max(minXValue, tempX + tempX * 0.1F + 1);
-                    maxXValue = Math.Min(maxXValue, tempX - tempX * 0.1F - 1);
-                    minYValue = Math.Max(minYValue, tempY + tempY * 0.1F + 1);
-                    maxYValue = Math.Min(maxYValue, tempY - tempY * 0.1F - 1);
+                    maxXValue = Math.Max(maxXValue, tempX + tempX * 0.1F + 1);
+                    minXValue = Math.Min(minXValue, tempX - tempX * 0.1F - 1);
+                    maxYValue = Math.Max(maxYValue, tempY + tempY * 0.1F + 1);
+                    minYValue = Math.Min(minYValue, tempY - tempY * 0.1F - 1);
                 }
                 else
                 {
@@ -1935,22 +1935,22 @@ namespace LineChart
                     {
                         float y = m_PointsInput[i].Y;
                         float x = m_PointsInput[i].X;
-                        minXValue = minXValue >= x ? minXValue : x;
-                        maxXValue = maxXValue <= x ? maxXValue : x;
-                        minYValue = minYValue >= y ? minYValue : y;
-                        maxYValue = maxYValue <= y ? maxYValue : y;
+                        maxXValue = maxXValue >= x ? maxXValue : x;
+                        minXValue = minXValue <= x ? minXValue : x;
+                        maxYValue = maxYValue >= y ? maxYValue : y;
+                        minYValue = minYValue <= y ? minYValue : y;
                     }
                 }
             }
-            if (minYValue < 0.01f) minYValue = 0.01F;
-            if (minYValue >= 0)
-                minYValue = (float)(minYValue * 1.5);
-            else
-                minYValue = (float)(minYValue / 1.5);
+            if (maxYValue < 0.01f) maxYValue = 0.01F;
             if (maxYValue >= 0)
-                maxYValue = (float)(maxYValue / 1.5);
-            else
                 maxYValue = (float)(maxYValue * 1.5);
+            else
+                maxYValue = (float)(maxYValue / 1.5);
+            if (minYValue >= 0)
+                minYValue = (float)(minYValue / 1.5);
+            else
+                minYValue = (float)(minYValue * 1.5);
         }
         private void InitGraph()
         {
@@ -1958,36 +1958,36 @@ namespace LineChart
             {
                 m_Width = pic.Width;
                 m_Height = pic.Height;
-                float minPointValue = float.MinValue;
-                float maxPointValue = float.MaxValue;
-                float minYValue = float.MinValue;
-                float maxYValue = float.MaxValue;
-                this.CalMinAndMaxValue(ref minPointValue, ref maxPointValue, ref minYValue, ref maxYValue);
+                float maxXValue = float.MinValue;
+                float minXValue = float.MaxValue;
+                float maxYValue = float.MinValue;
+                float minYValue = float.MaxValue;
+                this.CalMinAndMaxValue(ref maxXValue, ref minXValue, ref maxYValue, ref minYValue);
 
                 if (m_IsLog)
                 {
-                    minYValue = Math.Abs(maxYValue);
+                    maxYValue = Math.Abs(minYValue);
                 }
 
-                if (Math.Abs(minYValue - maxYValue) <= m_ERR)
+                if (Math.Abs(maxYValue - minYValue) <= m_ERR)
                 {
-                    minYValue = minYValue + Math.Abs(minYValue) * 0.1F + 0.1F;
-                    maxYValue = maxYValue - Math.Abs(maxYValue) * 0.1F - 0.1F;
+                    maxYValue = maxYValue + Math.Abs(maxYValue) * 0.1F + 0.1F;
+                    minYValue = minYValue - Math.Abs(minYValue) * 0.1F - 0.1F;
                 }
-                if (Math.Abs(minPointValue - maxPointValue) <= m_ERR)
+                if (Math.Abs(maxXValue - minXValue) <= m_ERR)
                 {
-                    minPointValue = minPointValue + Math.Abs(minPointValue) * 0.1F + 0.1F;
-                    maxPointValue = maxPointValue - Math.Abs(maxPointValue) * 0.1F - 0.1F;
+                    maxXValue = maxXValue + Math.Abs(maxXValue) * 0.1F + 0.1F;
+                    minXValue = minXValue - Math.Abs(minXValue) * 0.1F - 0.1F;
                 }
 
 
-                this.m_XExtense = (float)Math.Ceiling(Math.Abs(minPointValue - maxPointValue));
-                this.m_YExtense = Math.Abs(minYValue - maxYValue);
+                this.m_XExtense = (float)Math.Ceiling(Math.Abs(maxXValue - minXValue));
+                this.m_YExtense = Math.Abs(maxYValue - minYValue);
                 m_ScaleXprimary = m_XExtense;
                 m_ScaleYprimary = m_YExtense;
 
-                m_OriginXprimary = (minPointValue + maxPointValue) / 2;
-                m_OriginYprimary = (maxYValue + minYValue) / 2;
+                m_OriginXprimary = (maxXValue + minXValue) / 2;
+                m_OriginYprimary = (minYValue + maxYValue) / 2;
 
                 this.m_XOrigin = this.m_OriginXprimary;
                 this.m_YOrigin = this.m_OriginYprimary;
