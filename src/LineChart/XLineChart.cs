@@ -1153,82 +1153,82 @@ namespace LineChart
                 Pen p = new Pen(Color.Black);
                 SolidBrush sb = new SolidBrush(Color.Black);
                 Font f = new Font("宋体", 8);
-                Bitmap m_ChartBitmap = new Bitmap(width, height);
-                Graphics m_GChartBitmap = Graphics.FromImage(m_ChartBitmap);
-                m_GChartBitmap.Clear(Color.White);
+                Bitmap printImage = new Bitmap(width, height);
+                Graphics gp = Graphics.FromImage(printImage);
+                gp.Clear(Color.White);
                 int inset = 40;
-                int m_ChartWidth = width - 2 * inset;
-                int m_ChartHeight = height - 2 * inset;
-                m_GChartBitmap.DrawRectangle(p, inset, inset, m_ChartWidth, m_ChartHeight);
+                int chartWidth = width - 2 * inset;
+                int chartHeight = height - 2 * inset;
+                gp.DrawRectangle(p, inset, inset, chartWidth, chartHeight);
 
 
-                Region m_RegionClip = new Region(new Rectangle(inset, inset, m_ChartWidth, m_ChartHeight));
-                Region m_RegionAll = new Region(new Rectangle(0, 0, width, height));
+                Region regionClip = new Region(new Rectangle(inset, inset, chartWidth, chartHeight));
+                Region regionAll = new Region(new Rectangle(0, 0, width, height));
                 int i;
                 float x;
-                float y = m_ChartHeight + inset;
+                float y = chartHeight + inset;
                 string s;
                 for (i = 0; i <= Xdivs; i++)
                 {
-                    x = inset + i * m_ChartWidth / Xdivs;
+                    x = inset + i * chartWidth / Xdivs;
                     s = GetXAxisString(m_XOrigin - m_XExtense / 2 + m_XExtense * i / Xdivs);
-                    m_GChartBitmap.DrawString(s, f, sb, x - 4, y + 10);
-                    m_GChartBitmap.DrawLine(p, x, y + 2, x, y - 2);
+                    gp.DrawString(s, f, sb, x - 4, y + 10);
+                    gp.DrawLine(p, x, y + 2, x, y - 2);
                 }
-                x = inset + m_ChartWidth;
-                m_GChartBitmap.DrawString("(" + XUnit + ")", f, sb, x + 5, y - 6);
+                x = inset + chartWidth;
+                gp.DrawString("(" + XUnit + ")", f, sb, x + 5, y - 6);
 
                 x = inset;
                 for (i = 0; i <= Ydivs; i++)
                 {
-                    y = m_ChartHeight + inset - i * m_ChartHeight / Ydivs;
+                    y = chartHeight + inset - i * chartHeight / Ydivs;
                     s = GetYAxisString(m_YOrigin - m_YExtense / 2 + m_YExtense * i / Ydivs);
-                    m_GChartBitmap.DrawString(s, f, sb, 5, y - 6);
-                    m_GChartBitmap.DrawLine(p, x + 2, y, x - 2, y);
+                    gp.DrawString(s, f, sb, 5, y - 6);
+                    gp.DrawLine(p, x + 2, y, x - 2, y);
                 }
                 y = inset;
-                m_GChartBitmap.DrawString("(" + YUnit + ")", f, sb, 5, y - 20);
+                gp.DrawString("(" + YUnit + ")", f, sb, 5, y - 20);
 
                 m_Origin[0].X = m_XOrigin;
                 m_Origin[0].Y = m_YOrigin;
-                float m_ScaleX = m_ChartWidth / m_XExtense;
-                float m_ScaleY = m_ChartHeight / m_YExtense;
+                float scaleX = chartWidth / m_XExtense;
+                float scaleY = chartHeight / m_YExtense;
 
                 m_TransMatrix.Reset();
-                m_TransMatrix.Scale(m_ScaleX, -m_ScaleY, MatrixOrder.Append);
+                m_TransMatrix.Scale(scaleX, -scaleY, MatrixOrder.Append);
                 m_TransMatrix.TransformPoints(m_Origin);
                 m_TransMatrix.Translate(inset, inset, MatrixOrder.Append);
-                m_TransMatrix.Translate(0, m_ChartHeight, MatrixOrder.Append);
+                m_TransMatrix.Translate(0, chartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
-                m_TransMatrix.Translate(m_ChartWidth / 2, -m_ChartHeight / 2, MatrixOrder.Append);
+                m_TransMatrix.Translate(chartWidth / 2, -chartHeight / 2, MatrixOrder.Append);
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
 
-                m_GChartBitmap.Clip = m_RegionClip;
+                gp.Clip = regionClip;
                 m_PointsInput.CopyTo(m_Points, 0);
                 m_TransMatrix.TransformPoints(m_Points);
                 if (m_Points.Length > 1)
                 {
-                    m_GChartBitmap.DrawLines(p, m_Points);
+                    gp.DrawLines(p, m_Points);
                 }
 
                 if (m_EnablePickPoints)
                 {
                     for (i = 0; i < m_Points.Length; i++)
                     {
-                        m_GChartBitmap.FillEllipse(sb, m_Points[i].X - 2.5F, m_Points[i].Y - 2.5F, 5.0F, 5.0F);
+                        gp.FillEllipse(sb, m_Points[i].X - 2.5F, m_Points[i].Y - 2.5F, 5.0F, 5.0F);
                     }
                 }
-                m_GChartBitmap.Clip = m_RegionAll;
-                m_GChartBitmap.Dispose();
+                gp.Clip = regionAll;
+                gp.Dispose();
 
                 sb.Dispose();
                 p.Dispose();
                 f.Dispose();
-                m_RegionAll.Dispose();
-                m_RegionClip.Dispose();
+                regionAll.Dispose();
+                regionClip.Dispose();
                 Draw();
-                return m_ChartBitmap;
+                return printImage;
             }
             catch (Exception ex)
             {
@@ -1705,7 +1705,7 @@ namespace LineChart
         private void drawArrow(int xFrom, int yFrom,
             int xTo1, int yTo1, Pen pen)
         {
-            Graphics m_GChartBitmap = this.m_GChartBitmap;
+            Graphics g = this.m_GChartBitmap;
             int xMid = (xFrom + xTo1) / 2;
             int yMid = (yFrom + yTo1) / 2;
             int arrow = 12;
@@ -1737,15 +1737,15 @@ namespace LineChart
             xResult = (xMid + xDif);
             yResult = (yMid + yDif);
 
-            m_GChartBitmap.DrawLine(pen, xMid, yMid, xResult, yResult);
+            g.DrawLine(pen, xMid, yMid, xResult, yResult);
             xDif = (int)(arrow * Math.Cos(theta + phi));
             yDif = (int)(arrow * Math.Sin(theta + phi));
 
             xResult = (xMid + xDif);
             yResult = (yMid + yDif);
-            m_GChartBitmap.DrawLine(pen, xMid, yMid, xResult, yResult);
+            g.DrawLine(pen, xMid, yMid, xResult, yResult);
 
-            m_GChartBitmap.DrawLine(pen, xFrom, yFrom, xMid, yMid);
+            g.DrawLine(pen, xFrom, yFrom, xMid, yMid);
         }
         void DrawCursor()
         {
