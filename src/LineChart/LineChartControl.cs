@@ -1244,17 +1244,17 @@ namespace LineChart
             drawArrow(pointFrom.X, pointFrom.Y, pointTo.X, pointTo.Y, pen);
         }
 
-        private void drawArrow(int xFrom, int yFrom, int xTo1, int yTo1, Pen pen)
+        private void drawArrow(int xFrom, int yFrom, int xTo, int yTo, Pen pen)
         {
             Graphics g = m_GChartBitmap;
-            int xTo = (xFrom + xTo1) / 2;
-            int yTo = (yFrom + yTo1) / 2;
-            int D0 = 12;
+            int xMid = (xFrom + xTo) / 2;
+            int yMid = (yFrom + yTo) / 2;
+            int headLength = 12;
 
             double x, y, rho = 0d, theta = Math.PI / 8;
             int x4 = 0, y4 = 0, X, Y;
-            x = xFrom - xTo;
-            y = yFrom - yTo;
+            x = xFrom - xMid;
+            y = yFrom - yMid;
             if (x == 0)
             {
                 if (y > 0)
@@ -1270,17 +1270,17 @@ namespace LineChart
             {
                 rho = Math.Atan2(y, x);
             }
-            x4 = (int)(D0 * Math.Cos(rho - theta));
-            y4 = (int)(D0 * Math.Sin(rho - theta));
-            X = xTo + x4;
-            Y = yTo + y4;
-            g.DrawLine(pen, xTo, yTo, X, Y);
-            x4 = (int)(D0 * Math.Cos(rho + theta));
-            y4 = (int)(D0 * Math.Sin(rho + theta));
-            X = xTo + x4;
-            Y = yTo + y4;
-            g.DrawLine(pen, xTo, yTo, X, Y);
-            g.DrawLine(pen, xFrom, yFrom, xTo, yTo);
+            x4 = (int)(headLength * Math.Cos(rho - theta));
+            y4 = (int)(headLength * Math.Sin(rho - theta));
+            X = xMid + x4;
+            Y = yMid + y4;
+            g.DrawLine(pen, xMid, yMid, X, Y);
+            x4 = (int)(headLength * Math.Cos(rho + theta));
+            y4 = (int)(headLength * Math.Sin(rho + theta));
+            X = xMid + x4;
+            Y = yMid + y4;
+            g.DrawLine(pen, xMid, yMid, X, Y);
+            g.DrawLine(pen, xFrom, yFrom, xMid, yMid);
         }
 
         private void DrawCursor()

@@ -1587,29 +1587,29 @@ namespace LineChart
         /// </summary>
         /// <param name="xFrom">起始点坐标x</param>
         /// <param name="yFrom">起始点坐标y</param>
-        /// <param name="xTo1">箭头顶点的坐标x</param>
-        /// <param name="yTo1">箭头顶点的坐标y</param>
+        /// <param name="xTo">箭头顶点的坐标x</param>
+        /// <param name="yTo">箭头顶点的坐标y</param>
         /// <param name="pen">箭头的样式</param>
-        private void drawArrow(int xFrom, int yFrom, int xTo1, int yTo1, System.Drawing.Pen pen)
+        private void drawArrow(int xFrom, int yFrom, int xTo, int yTo, System.Drawing.Pen pen)
         {
             System.Drawing.Graphics g = m_GChartBitmap;
 
-            int xfrom = (xFrom + xTo1) / 2;
-            int yfrom = (yFrom + yTo1) / 2;
-            int headAngle = 12;   // 角的长度个人喜好
+            int xMid = (xFrom + xTo) / 2;
+            int yMid = (yFrom + yTo) / 2;
+            int headLength = 12;   // 角的长度个人喜好
 
             double angle = 0.0;
-            double fromangle = 0.39269908169872414;
+            double headAngle = Math.PI / 8;
 
-            int xTo = 0, yTo = 0;
+            int xResult = 0, yResult = 0;
             int disX = 0, disY = 0;
 
-            int xbaktmp = xFrom - xfrom;
-            int ybaktmp = yFrom - yfrom;
+            int xDif1 = xFrom - xMid;
+            int yDif1 = yFrom - yMid;
 
-            if (xbaktmp == 0)                // 有一个为0就会产生异常
+            if (xDif1 == 0)                // 有一个为0就会产生异常
             {
-                if (ybaktmp > 0)
+                if (yDif1 > 0)
                 {
                     angle = Math.PI / 2;
                 }
@@ -1620,25 +1620,25 @@ namespace LineChart
             }
             else
             {
-                angle = Math.Atan2((double)ybaktmp, (double)xbaktmp);
+                angle = Math.Atan2((double)yDif1, (double)xDif1);
             }
 
-            disX = (int)(headAngle * Math.Cos(angle - fromangle));
-            disY = (int)(headAngle * Math.Sin(angle - fromangle));
-            xTo = xfrom + disX;
-            yTo = yfrom + disY;
+            disX = (int)(headLength * Math.Cos(angle - headAngle));
+            disY = (int)(headLength * Math.Sin(angle - headAngle));
+            xResult = xMid + disX;
+            yResult = yMid + disY;
 
-            g.DrawLine(pen, xfrom, yfrom, xTo, yTo);
+            g.DrawLine(pen, xMid, yMid, xResult, yResult);
 
-            disX = (int)(headAngle * Math.Cos(angle + fromangle));
-            disY = (int)(headAngle * Math.Sin(angle + fromangle));
-            xTo = xfrom + disX;
-            yTo = yfrom + disY;
+            disX = (int)(headLength * Math.Cos(angle + headAngle));
+            disY = (int)(headLength * Math.Sin(angle + headAngle));
+            xResult = xMid + disX;
+            yResult = yMid + disY;
 
-            g.DrawLine(pen, xfrom, yfrom, xTo, yTo);
+            g.DrawLine(pen, xMid, yMid, xResult, yResult);
 
             // 最后连接线
-            g.DrawLine(pen, xFrom, yFrom, xfrom, yfrom);
+            g.DrawLine(pen, xFrom, yFrom, xMid, yMid);
         }
 
         private void DrawCursor()

@@ -1703,14 +1703,14 @@ namespace LineChart
                 pointTo.X, pointTo.Y, pen);
         }
         private void drawArrow(int xFrom, int yFrom,
-            int xTo1, int yTo1, Pen pen)
+            int xTo, int yTo, Pen pen)
         {
             Graphics g = this.m_GChartBitmap;
-            int xMid = (xFrom + xTo1) / 2;
-            int yMid = (yFrom + yTo1) / 2;
-            int arrow = 12;
+            int xMid = (xFrom + xTo) / 2;
+            int yMid = (yFrom + yTo) / 2;
+            int headLength = 12;
             double theta = 0.0;
-            double phi = 0.3926990816987241;
+            double phi = Math.PI / 8;
 
             int xResult = 0, yResult = 0;
             int xDif = 0, yDif = 0;
@@ -1731,15 +1731,15 @@ namespace LineChart
             else
                 theta = Math.Atan2(yDif1,xDif1);
 
-            xDif = (int)(arrow * Math.Cos(theta - phi));
-            yDif = (int)(arrow * Math.Sin(theta - phi));
+            xDif = (int)(headLength * Math.Cos(theta - phi));
+            yDif = (int)(headLength * Math.Sin(theta - phi));
 
             xResult = (xMid + xDif);
             yResult = (yMid + yDif);
 
             g.DrawLine(pen, xMid, yMid, xResult, yResult);
-            xDif = (int)(arrow * Math.Cos(theta + phi));
-            yDif = (int)(arrow * Math.Sin(theta + phi));
+            xDif = (int)(headLength * Math.Cos(theta + phi));
+            yDif = (int)(headLength * Math.Sin(theta + phi));
 
             xResult = (xMid + xDif);
             yResult = (yMid + yDif);
