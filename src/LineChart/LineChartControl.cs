@@ -1598,10 +1598,10 @@ namespace LineChart
             m_PointsInput = points;
         }
 
-        public void SetPointsValueMax(PointF[] points, bool m_IsLog)
+        public void SetPointsValueMax(PointF[] points, bool isLog)
         {
             this.m_PointsInput = points;
-            this.m_IsLog = m_IsLog;
+            this.m_IsLog = isLog;
         }
 
         /// <summary>

@@ -1171,10 +1171,10 @@ namespace LineChart
             DateTime dt = new DateTime(trueData);
             return dt;
         }
-        public void SetPointsValueMax(PointF[] points, bool m_IsLog)
+        public void SetPointsValueMax(PointF[] points, bool isLog)
         {
             m_PointsInput = points;
-            this.m_IsLog = m_IsLog;
+            this.m_IsLog = isLog;
         }
         public void StartDraw()
         {
@@ -1268,24 +1268,24 @@ namespace LineChart
                 x = m_XChartInset;
             if (x > m_ChartWidth + m_XChartInset)
                 x = m_ChartWidth + m_XChartInset;
-            PointF[] tmparr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
-            m_ReversedTransMatrix.TransformPoints(tmparr);
-            tmparr[0].X -= m_SelectSerialXPY;
+            PointF[] ptsCurr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
+            m_ReversedTransMatrix.TransformPoints(ptsCurr);
+            ptsCurr[0].X -= m_SelectSerialXPY;
             if (m_ptsOld.IsEmpty)
             {
-                m_ptsOld = tmparr[0];
+                m_ptsOld = ptsCurr[0];
                 for (int i = 0; i < m_PointsInput.Length - 1; i++)
                 {
-                    if (tmparr[0].X >= m_PointsInput[i].X && tmparr[0].X <= m_PointsInput[i + 1].X)
+                    if (ptsCurr[0].X >= m_PointsInput[i].X && ptsCurr[0].X <= m_PointsInput[i + 1].X)
                     {
-                        if (Math.Abs(m_PointsInput[i].X - tmparr[0].X) < Math.Abs(m_PointsInput[i + 1].X - tmparr[0].X))
+                        if (Math.Abs(m_PointsInput[i].X - ptsCurr[0].X) < Math.Abs(m_PointsInput[i + 1].X - ptsCurr[0].X))
                             m_CursorPos = i;
                         else
                             m_CursorPos = i + 1;
                         DrawCursor();
                         return;
                     }
-                    if (tmparr[0].X > m_PointsInput[m_PointsInput.Length - 1].X)
+                    if (ptsCurr[0].X > m_PointsInput[m_PointsInput.Length - 1].X)
                     {
                         m_CursorPos = m_PointsInput.Length - 1;
                         DrawCursor();
@@ -1293,21 +1293,21 @@ namespace LineChart
                     }
                 }
             }
-            else if (m_ptsOld.X > tmparr[0].X)
+            else if (m_ptsOld.X > ptsCurr[0].X)
             {
-                m_ptsOld = tmparr[0];
+                m_ptsOld = ptsCurr[0];
                 for (int i = m_CursorPos; i > 0; i--)
                 {
-                    if (tmparr[0].X >= m_PointsInput[i - 1].X && tmparr[0].X <= m_PointsInput[i].X)
+                    if (ptsCurr[0].X >= m_PointsInput[i - 1].X && ptsCurr[0].X <= m_PointsInput[i].X)
                     {
-                        if (Math.Abs(m_PointsInput[i - 1].X - tmparr[0].X) < Math.Abs(m_PointsInput[i].X - tmparr[0].X))
+                        if (Math.Abs(m_PointsInput[i - 1].X - ptsCurr[0].X) < Math.Abs(m_PointsInput[i].X - ptsCurr[0].X))
                             m_CursorPos = i - 1;
                         else
                             m_CursorPos = i;
                         DrawCursor();
                         return;
                     }
-                    if (tmparr[0].X < m_PointsInput[0].X)
+                    if (ptsCurr[0].X < m_PointsInput[0].X)
                     {
                         m_CursorPos = 0;
                         DrawCursor();
@@ -1315,21 +1315,21 @@ namespace LineChart
                     }
                 }
             }
-            else if (m_ptsOld.X < tmparr[0].X)
+            else if (m_ptsOld.X < ptsCurr[0].X)
             {
-                m_ptsOld = tmparr[0];
+                m_ptsOld = ptsCurr[0];
                 for (int i = m_CursorPos; i < m_PointsInput.Length - 1; i++)
                 {
-                    if (tmparr[0].X >= m_PointsInput[i].X && tmparr[0].X <= m_PointsInput[i + 1].X)
+                    if (ptsCurr[0].X >= m_PointsInput[i].X && ptsCurr[0].X <= m_PointsInput[i + 1].X)
                     {
-                        if (Math.Abs(m_PointsInput[i].X - tmparr[0].X) < Math.Abs(m_PointsInput[i + 1].X - tmparr[0].X))
+                        if (Math.Abs(m_PointsInput[i].X - ptsCurr[0].X) < Math.Abs(m_PointsInput[i + 1].X - ptsCurr[0].X))
                             m_CursorPos = i;
                         else
                             m_CursorPos = i + 1;
                         DrawCursor();
                         return;
                     }
-                    if (tmparr[0].X > m_PointsInput[m_PointsInput.Length - 1].X)
+                    if (ptsCurr[0].X > m_PointsInput[m_PointsInput.Length - 1].X)
                     {
                         m_CursorPos = m_PointsInput.Length - 1;
                         DrawCursor();
@@ -1340,33 +1340,33 @@ namespace LineChart
         }
         private void DecidePickPoints(int x, int y)
         {
-            PointF[] tmparr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
-            m_ReversedTransMatrix.TransformPoints(tmparr);
-            tmparr[0].X -= m_SelectSerialXPY;
-            tmparr[0].Y -= m_SelectSerialYPY;
-            float ts = Math.Abs(5 / m_ScaleX);
-            float tt = Math.Abs(5 / m_ScaleY);
-            for (int t = 0; t < m_PickPoints.Count; t++)
+            PointF[] ptsCurr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
+            m_ReversedTransMatrix.TransformPoints(ptsCurr);
+            ptsCurr[0].X -= m_SelectSerialXPY;
+            ptsCurr[0].Y -= m_SelectSerialYPY;
+            float minX = Math.Abs(5 / m_ScaleX);
+            float minY = Math.Abs(5 / m_ScaleY);
+            for (int i = 0; i < m_PickPoints.Count; i++)
             {
-                PointF p = m_PointsInput[(int)m_PickPoints[t]];
-                float xal = Math.Abs(p.X - tmparr[0].X);
-                float yal = Math.Abs(p.Y - tmparr[0].Y);
-                if (xal < ts && yal < tt)
+                PointF p = m_PointsInput[(int)m_PickPoints[i]];
+                float x1 = Math.Abs(p.X - ptsCurr[0].X);
+                float y1 = Math.Abs(p.Y - ptsCurr[0].Y);
+                if (x1 < minX && y1 < minY)
                 {
                     DrawPoints(true);
-                    m_PickPoints.RemoveAt(t);
+                    m_PickPoints.RemoveAt(i);
                     DrawPoints(false);
                     return;
                 }
             }
-            for (int t = 0; t < m_PointsInput.Length; t++)
+            for (int i = 0; i < m_PointsInput.Length; i++)
             {
-                PointF p = m_PointsInput[t];
-                float xal = Math.Abs(p.X - tmparr[0].X);
-                float yal = Math.Abs(p.Y - tmparr[0].Y);
-                if (xal < ts && yal < tt)
+                PointF p = m_PointsInput[i];
+                float x1 = Math.Abs(p.X - ptsCurr[0].X);
+                float y1 = Math.Abs(p.Y - ptsCurr[0].Y);
+                if (x1 < minX && y1 < minY)
                 {
-                    m_PickPoints.Add(t);
+                    m_PickPoints.Add(i);
                     DrawPoints(false);
                     return;
                 }
@@ -1731,21 +1731,21 @@ namespace LineChart
             {
                 if (m_PickPoints.Count > 0)
                 {
-                    PointF[] pk = new PointF[m_PickPoints.Count];
+                    PointF[] ptsMarker = new PointF[m_PickPoints.Count];
                     for (int i = 0; i < m_PickPoints.Count; i++)
                     {
-                        pk[i] = new PointF(m_PointsInput[(int)m_PickPoints[i]].X + m_SelectSerialXPY, m_PointsInput[(int)m_PickPoints[i]].Y + m_SelectSerialYPY);
+                        ptsMarker[i] = new PointF(m_PointsInput[(int)m_PickPoints[i]].X + m_SelectSerialXPY, m_PointsInput[(int)m_PickPoints[i]].Y + m_SelectSerialYPY);
                     }
-                    m_TransMatrix.TransformPoints(pk);
+                    m_TransMatrix.TransformPoints(ptsMarker);
                     if (IsErase)
-                        for (int i = 0; i < pk.Length; i++)
+                        for (int i = 0; i < ptsMarker.Length; i++)
                         {
-                            m_GChartBitmap.FillEllipse(m_BrPickPointsOff, (float)(pk[i].X - 2.5), (float)(pk[i].Y - 2.5), 5, 5);
+                            m_GChartBitmap.FillEllipse(m_BrPickPointsOff, (float)(ptsMarker[i].X - 2.5), (float)(ptsMarker[i].Y - 2.5), 5, 5);
                         }
                     else
-                        for (int i = 0; i < pk.Length; i++)
+                        for (int i = 0; i < ptsMarker.Length; i++)
                         {
-                            m_GChartBitmap.FillEllipse(m_BrCursor, (float)(pk[i].X - 2.5), (float)(pk[i].Y - 2.5), 5, 5);
+                            m_GChartBitmap.FillEllipse(m_BrCursor, (float)(ptsMarker[i].X - 2.5), (float)(ptsMarker[i].Y - 2.5), 5, 5);
                         }
                 }
             }
@@ -1801,10 +1801,10 @@ namespace LineChart
         /// </summary>
         private void CalMinAndMaxValue(ref float maxXValue, ref float minXValue, ref float maxYValue, ref float minYValue)
         {
-            for (int s = 0; s < m_Serials.Count; s++)
+            for (int k = 0; k < m_Serials.Count; k++)
             {
-                XSerials p = m_Serials[s] as XSerials;
-                m_PointsInput = p.PointsInput;
+                XSerials ser = m_Serials[k] as XSerials;
+                m_PointsInput = ser.PointsInput;
                 if (m_PointsInput.Length == 1)
                 {
                     float Y = m_PointsInput[0].Y;
@@ -1820,7 +1820,7 @@ namespace LineChart
                     {
                         float Y = m_PointsInput[i].Y;
                         float X = m_PointsInput[i].X;
-                        if (s > 0)
+                        if (k > 0)
                         {
                             Y = m_PointsInput[i].Y;
                             X = m_PointsInput[i].X;
@@ -1894,8 +1894,8 @@ namespace LineChart
                 m_PenCursorErase = new Pen(BackColor, 1);
 
                 m_AxisPen = new Pen(AxisColor, 1);
-                Color tmpc = Color.FromArgb(128, m_GridLineColor);
-                m_GridLinePen = new Pen(tmpc, 1);
+                Color gridColor = Color.FromArgb(128, m_GridLineColor);
+                m_GridLinePen = new Pen(gridColor, 1);
                 m_XAxisBrush = new SolidBrush(m_XFontColor);
                 m_YAxisBrush = new SolidBrush(m_YFontColor);
                 m_AxisFont = new Font("宋体", 8);

@@ -1266,10 +1266,10 @@ namespace LineChart
             long tickes = (long)(fdata * m_DateRatio + m_BaseTicks);
             return new DateTime(tickes);
         }
-        public void SetPointsValueMax(PointF[] points, bool m_IsLog)
+        public void SetPointsValueMax(PointF[] points, bool isLog)
         {
             m_PointsInput = points;
-            this.m_IsLog = m_IsLog;
+            this.m_IsLog = isLog;
         }
 
         #endregion
@@ -1764,27 +1764,27 @@ namespace LineChart
             m_ActiveCursorP.Visible = true;
             if (lbl_CursorP.Visible && lbl_CursorP2.Visible)
             {
-                int p1 = (int)lbl_CursorP2.Tag;
-                int p2 = (int)lbl_CursorP.Tag;
+                int index2 = (int)lbl_CursorP2.Tag;
+                int index1 = (int)lbl_CursorP.Tag;
                 if (m_XAxisValueType == AxisValueType.DateTime)
                 {
-                    sX = this.GetXAxisString(m_XDoubleDate[p2]);
-                    sdX = this.GetXAxisString(m_XDoubleDate[p1] - m_XDoubleDate[p2]);
+                    sX = this.GetXAxisString(m_XDoubleDate[index1]);
+                    sdX = this.GetXAxisString(m_XDoubleDate[index2] - m_XDoubleDate[index1]);
                 }
                 else
                 {
-                    sX = this.GetXAxisString(m_PointsInput[p2].X);
-                    sdX = this.GetXAxisString(m_PointsInput[p1].X - m_PointsInput[p2].X);
+                    sX = this.GetXAxisString(m_PointsInput[index1].X);
+                    sdX = this.GetXAxisString(m_PointsInput[index2].X - m_PointsInput[index1].X);
                 }
                 if (m_YAxisValueType == AxisValueType.DateTime)
                 {
-                    sY = this.GetYAxisString(m_YDoubleDate[p2]);
-                    sdY = this.GetYAxisString(m_YDoubleDate[p1] - m_YDoubleDate[p2]);
+                    sY = this.GetYAxisString(m_YDoubleDate[index1]);
+                    sdY = this.GetYAxisString(m_YDoubleDate[index2] - m_YDoubleDate[index1]);
                 }
                 else
                 {
-                    sY = this.GetYAxisString(m_PointsInput[p2].Y);
-                    sdY = this.GetYAxisString(m_PointsInput[p1].Y - m_PointsInput[p2].Y);
+                    sY = this.GetYAxisString(m_PointsInput[index1].Y);
+                    sdY = this.GetYAxisString(m_PointsInput[index2].Y - m_PointsInput[index1].Y);
                 }
                 this.m_DYLabel.Text = "X:" + sX +
                     ",Y:" + sY +
