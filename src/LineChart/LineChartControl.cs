@@ -846,7 +846,7 @@ namespace LineChart
                 {
                     if (m_MouseMode == MouseMode.PanMode)
                     {
-                        this.m_Stpan = new PointF((float)e.X, (float)e.Y);
+                        this.m_Stpan = new PointF(e.X, e.Y);
                         this.m_EndPan = this.m_Stpan;
                         this.m_IsPanning = true;
                     }
@@ -857,7 +857,7 @@ namespace LineChart
                     }
                     else if (m_MouseMode == MouseMode.ZoomWindowMode)
                     {
-                        this.m_Stpan = new PointF((float)e.X, (float)e.Y);
+                        this.m_Stpan = new PointF(e.X, e.Y);
                         this.m_EndPan = this.m_Stpan;
                         this.m_IsZooming = true;
                     }
@@ -877,7 +877,7 @@ namespace LineChart
             {
                 float x;
                 float y;
-                this.m_EndPan = new PointF((float)e.X, (float)e.Y);
+                this.m_EndPan = new PointF(e.X, e.Y);
                 x = this.m_EndPan.X - this.m_Stpan.X;
                 y = this.m_EndPan.Y - this.m_Stpan.Y;
                 this.m_XOrigin -= x / this.m_ScaleX;
@@ -887,7 +887,7 @@ namespace LineChart
             }
             else if (m_MouseMode == MouseMode.ZoomWindowMode && m_IsZooming)
             {
-                this.m_EndPan = new PointF((float)e.X, (float)e.Y);
+                this.m_EndPan = new PointF(e.X, e.Y);
                 this.ShowBitmap();
                 this.pic.Refresh();
                 this.m_GPic = Graphics.FromHwnd(this.pic.Handle);
@@ -903,7 +903,7 @@ namespace LineChart
             {
                 float x;
                 float y;
-                this.m_EndPan = new PointF((float)e.X, (float)e.Y);
+                this.m_EndPan = new PointF(e.X, e.Y);
                 x = this.m_EndPan.X - this.m_Stpan.X;
                 y = this.m_EndPan.Y - this.m_Stpan.Y;
                 this.m_XOrigin -= x / this.m_ScaleX;
@@ -917,7 +917,7 @@ namespace LineChart
                 try
                 {
 
-                    this.m_EndPan = new PointF((float)e.X, (float)e.Y);
+                    this.m_EndPan = new PointF(e.X, e.Y);
                     if (Math.Abs(this.m_EndPan.X - this.m_Stpan.X) < 5 && Math.Abs(this.m_EndPan.Y - this.m_Stpan.Y) < 5)
                     {
                         this.ShowBitmap();
@@ -1005,7 +1005,7 @@ namespace LineChart
                 x = this.m_XChartInset;
             else if (x > m_ChartWidth + this.m_XChartInset)
                 x = m_ChartWidth + this.m_XChartInset;
-            PointF[] ptf = new PointF[1] { new PointF((float)x * 1f, (float)y * 1f) };
+            PointF[] ptf = new PointF[1] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptf);
             if (m_ptsOld.IsEmpty)
             {
@@ -1080,13 +1080,13 @@ namespace LineChart
 
         private void DecidePickPoints(int x, int y)
         {
-            PointF[] ptf = new PointF[1] { new PointF((float)x * 1f, (float)y * 1f) };
+            PointF[] ptf = new PointF[1] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptf);
             float xx = Math.Abs(5 / m_ScaleX);
             float yy = Math.Abs(5 / m_ScaleY);
             for (int i = 0; i < m_PickPoints.Count; i++)
             {
-                PointF pt = (PointF)m_PointsInput[(int)m_PickPoints[i]];
+                PointF pt = m_PointsInput[(int)m_PickPoints[i]];
                 float X = Math.Abs(pt.X - ptf[0].X);
                 float Y = Math.Abs(pt.Y - ptf[0].Y);
                 if ((X < xx) && (Y < yy))
@@ -1118,16 +1118,16 @@ namespace LineChart
                 this.DrawAxis();
                 this.m_Origin[0].X = this.m_XOrigin;
                 this.m_Origin[0].Y = this.m_YOrigin;
-                this.m_ScaleX = ((float)m_ChartWidth) / m_XExtense;
-                this.m_ScaleY = ((float)m_ChartHeight) / m_YExtense;
+                this.m_ScaleX = m_ChartWidth / m_XExtense;
+                this.m_ScaleY = m_ChartHeight / m_YExtense;
                 this.m_TransMatrix.Reset();
                 this.m_TransMatrix.Scale(this.m_ScaleX, -this.m_ScaleY, MatrixOrder.Append);
                 this.m_TransMatrix.TransformPoints(this.m_Origin);
-                this.m_TransMatrix.Translate((float)this.XChartInset, (float)this.YChartInset, MatrixOrder.Append);
-                this.m_TransMatrix.Translate(0F, (float)this.m_ChartHeight, MatrixOrder.Append);
+                this.m_TransMatrix.Translate(this.XChartInset, this.YChartInset, MatrixOrder.Append);
+                this.m_TransMatrix.Translate(0F, this.m_ChartHeight, MatrixOrder.Append);
                 this.m_TransMatrix.Translate(-this.m_Origin[0].X, -this.m_Origin[0].Y, MatrixOrder.Append);
-                this.m_TransMatrix.Translate((float)((int)(this.m_ChartWidth / 2)), (float)((int)(-this.m_ChartHeight / 2)), MatrixOrder.Append);
-                this.m_ReversedTransMatrix = (Matrix)this.m_TransMatrix.Clone();
+                this.m_TransMatrix.Translate(this.m_ChartWidth / 2, -this.m_ChartHeight / 2, MatrixOrder.Append);
+                this.m_ReversedTransMatrix = this.m_TransMatrix.Clone();
                 this.m_ReversedTransMatrix.Invert();
                 this.m_GChartBitmap.Clip = this.m_RegionClip;
                 m_PointsInput.CopyTo(m_Points, 0);
@@ -1140,7 +1140,7 @@ namespace LineChart
                 {
                     for (int i = 0; i < this.m_Points.Length; i++)
                     {
-                        this.m_GChartBitmap.FillEllipse(this.m_BrPickPointsOff, (float)(this.m_Points[i].X - 2.5F), (float)(this.m_Points[i].Y - 2.5F), 5F, 5F);
+                        this.m_GChartBitmap.FillEllipse(this.m_BrPickPointsOff, this.m_Points[i].X - 2.5F, this.m_Points[i].Y - 2.5F, 5F, 5F);
                     }
                     this.DrawPoints(false);
                 }
@@ -1216,7 +1216,7 @@ namespace LineChart
             xx = this.XChartInset;
             for (i = 0; i <= Ydivs; ++i)
             {
-                yy = (float)(m_ChartHeight + YChartInset - i * m_ChartHeight / Ydivs);
+                yy = m_ChartHeight + YChartInset - i * m_ChartHeight / Ydivs;
                 str = GetYAxisString(m_YOrigin - m_YExtense / 2F + m_YExtense * i / Ydivs);
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Far;
@@ -1383,21 +1383,21 @@ namespace LineChart
                     PointF[] ptsf = new PointF[this.m_PickPoints.Count];
                     for (int i = 0; i < this.m_PickPoints.Count; i++)
                     {
-                        ptsf[i] = new PointF((float)this.m_PointsInput[(int)this.m_PickPoints[i]].X, (float)this.m_PointsInput[(int)this.m_PickPoints[i]].Y);
+                        ptsf[i] = new PointF(this.m_PointsInput[(int)this.m_PickPoints[i]].X, this.m_PointsInput[(int)this.m_PickPoints[i]].Y);
                     }
                     this.m_TransMatrix.TransformPoints(ptsf);
                     if (IsErase)
                     {
                         for (int j = 0; j < ptsf.Length; j++)
                         {
-                            this.m_GChartBitmap.FillEllipse(this.m_BrPickPointsOff, (float)(ptsf[j].X - 2.5F), (float)(ptsf[j].Y - 2.5F), 5F, 5F);
+                            this.m_GChartBitmap.FillEllipse(this.m_BrPickPointsOff, ptsf[j].X - 2.5F, ptsf[j].Y - 2.5F, 5F, 5F);
                         }
                     }
                     else
                     {
                         for (int j = 0; j < ptsf.Length; j++)
                         {
-                            this.m_GChartBitmap.FillEllipse(this.m_BrCursor, (float)(ptsf[j].X - 2.5F), (float)(ptsf[j].Y - 2.5F), 5F, 5F);
+                            this.m_GChartBitmap.FillEllipse(this.m_BrCursor, ptsf[j].X - 2.5F, ptsf[j].Y - 2.5F, 5F, 5F);
                         }
                     }
                 }
@@ -1562,7 +1562,7 @@ namespace LineChart
         /// <returns></returns>
         public Int64 DateTimeToLong(DateTime dt)
         {
-            return (Int64)dt.Ticks;
+            return dt.Ticks;
         }
 
         /// <summary>
@@ -1999,9 +1999,9 @@ namespace LineChart
                 xx = offsetBorder;
                 for (i = 0; i <= Ydivs; i++)
                 {
-                    yy = (float)(ph + offsetBorder - i * ph / Ydivs);
+                    yy = ph + offsetBorder - i * ph / Ydivs;
                     str = GetYAxisString(m_YOrigin - m_YExtense / 2F + m_YExtense * i / Ydivs);
-                    g.DrawString(str, font, sbr, 5, (float)(yy - 6));
+                    g.DrawString(str, font, sbr, 5, yy - 6);
                     g.DrawLine(pen, xx + 2, yy, xx - 2, yy);
                 }
                 yy = offsetBorder;
@@ -2021,8 +2021,8 @@ namespace LineChart
                 m_TransMatrix.Translate(offsetBorder, offsetBorder, MatrixOrder.Append);
                 m_TransMatrix.Translate(0.0F, ph, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
-                m_TransMatrix.Translate((float)((int)(pw / 2)), (float)((int)(-ph / 2)), MatrixOrder.Append);
-                m_ReversedTransMatrix = (Matrix)m_TransMatrix.Clone();
+                m_TransMatrix.Translate(pw / 2, -ph / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
 
                 g.Clip = rgn;

@@ -1084,8 +1084,8 @@ namespace LineChart
                 gp.DrawRectangle(penX, inset, inset, chartWidth, chartHeight);
                 for (x = 0; x <= m_Xdivs; x++)
                 {
-                    opStartX = (float)(inset + x * chartWidth / m_Xdivs);
-                    s = GetXAxisString((double)(m_XOrigin - (float)(m_XExtense / 2) + (float)(m_XExtense * x) / m_Xdivs));
+                    opStartX = inset + x * chartWidth / m_Xdivs;
+                    s = GetXAxisString(m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs);
                     gp.DrawString(s, font, sb, opStartX - 4, height - inset + 10);
                     gp.DrawLine(penX, opStartX, height - inset + 2, opStartX, height - inset - 2);
                 }
@@ -1096,24 +1096,24 @@ namespace LineChart
                 for (x = 0; x <= m_Ydivs; x++)
                 {
                     opStartY = height - inset - x * chartHeight / m_Ydivs;
-                    s = GetYAxisString((double)(m_YOrigin - (float)(m_YExtense / 2) + (float)(m_YExtense * x) / m_Ydivs));
+                    s = GetYAxisString(m_YOrigin - m_YExtense / 2 + m_YExtense * x / m_Ydivs);
                     gp.DrawString(s, font, sb, 5, opStartY - 6);
-                    gp.DrawLine(penX, (float)opStartX + 2, opStartY, (float)opStartX - 2, opStartY);
+                    gp.DrawLine(penX, opStartX + 2, opStartY, opStartX - 2, opStartY);
                 }
                 opStartY = inset;
                 gp.DrawString("(" + m_YUnit + ")", font, sb, 5, opStartY - 20);
                 m_Origin[0].X = m_XOrigin;
                 m_Origin[0].Y = m_YOrigin;
-                float ratio_x = (float)chartWidth / m_XExtense;
-                float ratio_y = (float)chartHeight / m_YExtense;
+                float ratio_x = chartWidth / m_XExtense;
+                float ratio_y = chartHeight / m_YExtense;
                 m_TransMatrix.Reset();
                 m_TransMatrix.Scale(ratio_x, -ratio_y, MatrixOrder.Append);
                 m_TransMatrix.TransformPoints(m_Origin);
                 m_TransMatrix.Translate(inset, inset, MatrixOrder.Append);
                 m_TransMatrix.Translate(0, chartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
-                m_TransMatrix.Translate((float)(chartWidth / 2), (float)(-chartHeight / 2), MatrixOrder.Append);
-                m_ReversedTransMatrix = (Matrix)m_TransMatrix.Clone();
+                m_TransMatrix.Translate(chartWidth / 2, -chartHeight / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
                 gp.Clip = regionClip;
                 m_PointsInput.CopyTo(m_Points, 0);
@@ -1153,11 +1153,11 @@ namespace LineChart
         private const int m_DateRatio = 10000000;
         public double DateTimeToDouble(DateTime dt)
         {
-            return (double)((DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
+            return (DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio;
         }
         public long DateTimeToLong(DateTime dt)
         {
-            return (long)dt.Ticks;
+            return dt.Ticks;
         }
         public DateTime FloatToDateTime(float fdata)
         {
@@ -1268,7 +1268,7 @@ namespace LineChart
                 x = m_XChartInset;
             if (x > m_ChartWidth + m_XChartInset)
                 x = m_ChartWidth + m_XChartInset;
-            PointF[] ptsCurr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
+            PointF[] ptsCurr = new PointF[] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptsCurr);
             ptsCurr[0].X -= m_SelectSerialXPY;
             if (m_ptsOld.IsEmpty)
@@ -1340,7 +1340,7 @@ namespace LineChart
         }
         private void DecidePickPoints(int x, int y)
         {
-            PointF[] ptsCurr = new PointF[] { new PointF(x * 1.0f, y * 1.0f) };
+            PointF[] ptsCurr = new PointF[] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptsCurr);
             ptsCurr[0].X -= m_SelectSerialXPY;
             ptsCurr[0].Y -= m_SelectSerialYPY;
@@ -1382,16 +1382,16 @@ namespace LineChart
                 DrawAxis();
                 m_Origin[0].X = m_XOrigin;
                 m_Origin[0].Y = m_YOrigin;
-                m_ScaleX = (float)m_ChartWidth / m_XExtense;
-                m_ScaleY = (float)m_ChartHeight / m_YExtense;
+                m_ScaleX = m_ChartWidth / m_XExtense;
+                m_ScaleY = m_ChartHeight / m_YExtense;
                 m_TransMatrix.Reset();
                 m_TransMatrix.Scale(m_ScaleX, -m_ScaleY, MatrixOrder.Append);
                 m_TransMatrix.TransformPoints(m_Origin);
                 m_TransMatrix.Translate(XChartInset, YChartInset, MatrixOrder.Append);
                 m_TransMatrix.Translate(0, m_ChartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
-                m_TransMatrix.Translate((float)(m_ChartWidth / 2), (float)(-m_ChartHeight / 2), MatrixOrder.Append);
-                m_ReversedTransMatrix = (Matrix)m_TransMatrix.Clone();
+                m_TransMatrix.Translate(m_ChartWidth / 2, -m_ChartHeight / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
                 m_GChartBitmap.Clip = m_RegionClip;
                 DrawSerials();
@@ -1523,13 +1523,13 @@ namespace LineChart
                 float opStartY = m_ChartHeight + YChartInset;
                 for (x = 0; x <= m_Xdivs; x++)
                 {
-                    opStartX = (float)(XChartInset + x * m_ChartWidth / m_Xdivs);
-                    if (x == 0) m_XAxisMinValue = (float)(m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs);
-                    if (x == m_Xdivs) m_XAxisMaxValue = (float)(m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs);
-                    s = GetXAxisString((double)(m_XOrigin - (float)(m_XExtense / 2) + (float)(m_XExtense * x) / m_Xdivs));
+                    opStartX = XChartInset + x * m_ChartWidth / m_Xdivs;
+                    if (x == 0) m_XAxisMinValue = m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs;
+                    if (x == m_Xdivs) m_XAxisMaxValue = m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs;
+                    s = GetXAxisString(m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs);
                     sf = new StringFormat();
                     sf.Alignment = StringAlignment.Center;
-                    layoutRect = new RectangleF((float)(opStartX - m_ChartWidth / (2 * m_Xdivs)), opStartY + 10, m_ChartWidth / m_Xdivs, 40);
+                    layoutRect = new RectangleF(opStartX - m_ChartWidth / (2 * m_Xdivs), opStartY + 10, m_ChartWidth / m_Xdivs, 40);
                     m_GChartBitmap.DrawString(s, m_AxisFont, m_XAxisBrush, layoutRect, sf);
                     m_GChartBitmap.DrawLine(m_AxisPen, opStartX, opStartY + 2, opStartX, opStartY - 2);
                     if (m_ShowGridLine)
@@ -1541,30 +1541,30 @@ namespace LineChart
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Far;
-                layoutRect = new RectangleF((float)opStartX, (float)(opStartY - 40), (float)(m_ChartWidth / m_Xdivs), (float)35);
+                layoutRect = new RectangleF(opStartX, opStartY - 40, m_ChartWidth / m_Xdivs, 35);
                 m_GChartBitmap.DrawString("(" + m_XUnit + ")", m_AxisFont, m_XAxisBrush, layoutRect, sf);
                 opStartX = XChartInset;
                 int y = 0;
                 for (y = 0; y <= m_Ydivs; y++)
                 {
                     opStartY = m_ChartHeight + YChartInset - y * m_ChartHeight / m_Ydivs;
-                    s = GetYAxisString((double)(m_YOrigin - (float)(m_YExtense / 2) + (float)(m_YExtense * y) / m_Ydivs));
+                    s = GetYAxisString(m_YOrigin - m_YExtense / 2 + m_YExtense * y / m_Ydivs);
                     sf = new StringFormat();
                     sf.Alignment = StringAlignment.Far;
                     sf.LineAlignment = StringAlignment.Center;
-                    layoutRect = new RectangleF(0, (float)(opStartY - m_ChartHeight / (2 * m_Ydivs)), (float)(m_XChartInset - 10), (float)(m_ChartHeight / m_Ydivs));
+                    layoutRect = new RectangleF(0, opStartY - m_ChartHeight / (2 * m_Ydivs), m_XChartInset - 10, m_ChartHeight / m_Ydivs);
                     m_GChartBitmap.DrawString(s, m_AxisFont, m_YAxisBrush, layoutRect, sf);
-                    m_GChartBitmap.DrawLine(m_AxisPen, (float)opStartX + 2, opStartY, (float)opStartX - 2, opStartY);
+                    m_GChartBitmap.DrawLine(m_AxisPen, opStartX + 2, opStartY, opStartX - 2, opStartY);
                     if (m_ShowGridLine)
                     {
-                        m_GChartBitmap.DrawLine(m_GridLinePen, XChartInset + m_ChartWidth, opStartY, (float)opStartX - 2, opStartY);
+                        m_GChartBitmap.DrawLine(m_GridLinePen, XChartInset + m_ChartWidth, opStartY, opStartX - 2, opStartY);
                     }
                 }
                 opStartY = YChartInset;
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Far;
                 sf.LineAlignment = StringAlignment.Center;
-                layoutRect = new RectangleF(0, (float)(opStartY - m_ChartHeight / m_Ydivs), (float)(m_XChartInset - 10), (float)(m_ChartHeight / m_Ydivs));
+                layoutRect = new RectangleF(0, opStartY - m_ChartHeight / m_Ydivs, m_XChartInset - 10, m_ChartHeight / m_Ydivs);
                 m_GChartBitmap.DrawString("(" + m_YUnit + ")", m_AxisFont, m_YAxisBrush, layoutRect, sf);
             }
             m_lenth = m_ChartHeight;
@@ -1620,7 +1620,7 @@ namespace LineChart
             }
             else
             {
-                angle = Math.Atan2((double)yDif1, (double)xDif1);
+                angle = Math.Atan2(yDif1, xDif1);
             }
 
             disX = (int)(headLength * Math.Cos(angle - headAngle));
@@ -1658,24 +1658,24 @@ namespace LineChart
                 int index1 = (int)this.lbl_CursorP.Tag;
                 if (this.m_XAxisValueType == AxisValueType.DateTime)
                 {
-                    sx = GetXAxisString((double)m_XDoubleDate[index1]);
-                    dx = GetXAxisString((double)(m_XDoubleDate[index2] - m_XDoubleDate[index1]));
+                    sx = GetXAxisString(m_XDoubleDate[index1]);
+                    dx = GetXAxisString(m_XDoubleDate[index2] - m_XDoubleDate[index1]);
                 }
                 else
                 {
-                    sx = GetXAxisString((double)this.m_PointsInput[index1].X);
-                    dx = GetXAxisString((double)(this.m_PointsInput[index2].X - this.m_PointsInput[index1].X));
+                    sx = GetXAxisString(this.m_PointsInput[index1].X);
+                    dx = GetXAxisString(this.m_PointsInput[index2].X - this.m_PointsInput[index1].X);
                 }
 
                 if (this.m_YAxisValueType == AxisValueType.DateTime)
                 {
-                    sy = GetYAxisString((double)m_YDoubleDate[index1]);
-                    dy = GetYAxisString((double)(m_YDoubleDate[index2] - m_YDoubleDate[index1]));
+                    sy = GetYAxisString(m_YDoubleDate[index1]);
+                    dy = GetYAxisString(m_YDoubleDate[index2] - m_YDoubleDate[index1]);
                 }
                 else
                 {
-                    sy = GetYAxisString((double)this.m_PointsInput[index1].Y);
-                    dy = GetYAxisString((double)(this.m_PointsInput[index2].Y - this.m_PointsInput[index1].Y));
+                    sy = GetYAxisString(this.m_PointsInput[index1].Y);
+                    dy = GetYAxisString(this.m_PointsInput[index2].Y - this.m_PointsInput[index1].Y);
                 }
 
                 this.m_DYLabel.Text = "X:" + sx + ",Y:" + sy + "  (ΔX:" + dx + ",ΔY:" + dy + ")";
@@ -1685,20 +1685,20 @@ namespace LineChart
             {
                 if (this.m_XAxisValueType == AxisValueType.DateTime)
                 {
-                    sx = GetXAxisString((double)m_XDoubleDate[i]);
+                    sx = GetXAxisString(m_XDoubleDate[i]);
                 }
                 else
                 {
-                    sx = GetXAxisString((double)this.m_PointsInput[i].X);
+                    sx = GetXAxisString(this.m_PointsInput[i].X);
                 }
 
                 if (this.m_YAxisValueType == AxisValueType.DateTime)
                 {
-                    sy = GetYAxisString((double)m_YDoubleDate[i]);
+                    sy = GetYAxisString(m_YDoubleDate[i]);
                 }
                 else
                 {
-                    sy = GetYAxisString((double)this.m_PointsInput[i].Y);
+                    sy = GetYAxisString(this.m_PointsInput[i].Y);
                 }
                 this.m_DYLabel.Text = "X:" + sx + ",Y:" + sy;
                 this.m_DYLabel.Location = new Point(m_ActiveCursorV.Location.X - m_DYLabel.Width / 2, 30);
@@ -1983,7 +1983,7 @@ namespace LineChart
                 for (int i = 0; i < m_PickPoints.Count; i++)
                 {
                     if (m_XAxisValueType == AxisValueType.DateTime)
-                        points.Add((double)m_XDoubleDate[(int)m_PickPoints[i]]);
+                        points.Add(m_XDoubleDate[(int)m_PickPoints[i]]);
                     else
                         points.Add(m_PointsInput[(int)m_PickPoints[i]]);
                 }

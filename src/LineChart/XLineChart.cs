@@ -1354,7 +1354,7 @@ namespace LineChart
 
             //  Zoom about the x axis so the width of the selected rectangle 
             // took the full width of the chart slot (between the axes)
-            m_XExtense = (float)(rect.Width / m_ScaleX);
+            m_XExtense = rect.Width / m_ScaleX;
 
             //  New x axis origin at the center of the zoom rectangle
             m_XOrigin = ptsZoomCenter[0].X;
@@ -1382,7 +1382,7 @@ namespace LineChart
         {
             if (x < m_XChartInset) x = m_XChartInset;
             if (x > m_ChartWidth + m_XChartInset) x = m_ChartWidth + m_XChartInset;
-            PointF[] ptsCurr = new PointF[] { new PointF( x * 1.0f,  y * 1.0f) };
+            PointF[] ptsCurr = new PointF[] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptsCurr);
             if (m_ptsOld.IsEmpty)
             {
@@ -1457,7 +1457,7 @@ namespace LineChart
 
         private void DecidePickPoints(int x, int y)
         {
-            PointF[] ptsCurr = new PointF[] { new PointF( x * 1.0f,  y * 1.0f) };
+            PointF[] ptsCurr = new PointF[] { new PointF(x, y) };
             m_ReversedTransMatrix.TransformPoints(ptsCurr);
             float minX = Math.Abs(5 / m_ScaleX);
             float minY = Math.Abs(5 / m_ScaleY);
@@ -1653,7 +1653,7 @@ namespace LineChart
                 stringFormat = new StringFormat();
                 stringFormat.Alignment = StringAlignment.Center;
 
-                rectF = new RectangleF((float)(x - m_ChartWidth / (2 * Xdivs)), (float)(y + 10), (float)(m_ChartWidth / Xdivs), 40);
+                rectF = new RectangleF(x - m_ChartWidth / (2 * Xdivs), y + 10, m_ChartWidth / Xdivs, 40);
                 m_GChartBitmap.DrawString(s, m_AxisFont, m_XAxisBrush, rectF, stringFormat);
 
                 m_GChartBitmap.DrawLine(m_AxisPen, x, y + 2, x, y - 2);
@@ -1666,7 +1666,7 @@ namespace LineChart
             stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Center;
             stringFormat.LineAlignment = StringAlignment.Far;
-            rectF = new RectangleF(x, y - 40, (float)(m_ChartWidth / Xdivs), 35);
+            rectF = new RectangleF(x, y - 40, m_ChartWidth / Xdivs, 35);
             m_GChartBitmap.DrawString("(" + XUnit + ")", m_AxisFont, m_XAxisBrush, rectF, stringFormat);
 
             // Draw Y axis labels and tick marks
@@ -1678,7 +1678,7 @@ namespace LineChart
                 stringFormat = new StringFormat();
                 stringFormat.Alignment = StringAlignment.Far;
                 stringFormat.LineAlignment = StringAlignment.Center;
-                rectF = new RectangleF(0, (float)(y - m_ChartHeight / (2 * Ydivs)), m_XChartInset - 10, (float)(m_ChartHeight / Ydivs));
+                rectF = new RectangleF(0, y - m_ChartHeight / (2 * Ydivs), m_XChartInset - 10, m_ChartHeight / Ydivs);
                 m_GChartBitmap.DrawString(s, m_AxisFont, m_YAxisBrush, rectF, stringFormat);
 
                 m_GChartBitmap.DrawLine(m_AxisPen, x + 2, y, x - 2, y);
@@ -1692,7 +1692,7 @@ namespace LineChart
             stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Far;
             stringFormat.LineAlignment = StringAlignment.Center;
-            rectF = new RectangleF(0, (float)(y - m_ChartHeight / (Ydivs)), m_XChartInset - 10, (float)(m_ChartHeight / Ydivs));
+            rectF = new RectangleF(0, y - m_ChartHeight / (Ydivs), m_XChartInset - 10, m_ChartHeight / Ydivs);
             m_GChartBitmap.DrawString("(" + YUnit + ")", m_AxisFont, m_YAxisBrush, rectF, stringFormat);
 
         }
@@ -1855,13 +1855,13 @@ namespace LineChart
                         for (int i = 0; i < ptsMarker.Length; i++)
                         {
                             m_GChartBitmap.FillEllipse(m_BrPickPointsOff,
-                            (float)(ptsMarker[i].X - 2.5F), (float)(ptsMarker[i].Y - 2.5F), 5.0F, 5.0F);
+                            ptsMarker[i].X - 2.5F, ptsMarker[i].Y - 2.5F, 5.0F, 5.0F);
                         }
                     else
                         for (int i = 0; i < ptsMarker.Length; i++)
                         {
                             m_GChartBitmap.FillEllipse(m_BrCursor,
-                            (float)(ptsMarker[i].X - 2.5F), (float)(ptsMarker[i].Y - 2.5F), 5.0F, 5.0F);
+                            ptsMarker[i].X - 2.5F, ptsMarker[i].Y - 2.5F, 5.0F, 5.0F);
                         }
                 }
             }
