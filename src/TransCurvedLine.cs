@@ -42,9 +42,6 @@ namespace LineChart
         /// <param name="e">Main graphics object</param>
         protected override void LineBase_Paint(object sender, PaintEventArgs e)
             {
-            int doubleWidth = Width * 2;
-            int doubleHeight = Height * 2;
-
             // create rectangle - with width and height twice size of the size of the arc
             Rectangle origRect = new Rectangle(0, 0, Width * 2, Height * 2);
 

@@ -1287,9 +1287,7 @@ namespace LineChart
         {
             int index = m_CursorPos;
             string strShowX = string.Empty;
-            string strShowX2 = string.Empty;
             string strShowY = string.Empty;
-            string strShowY2 = string.Empty;
             string strShowXDV = string.Empty;
             string strShowYDV = string.Empty;//用于显示游标值
             if (m_ActiveCursorV == null)//若无激活的游标则直接返回
@@ -1634,7 +1632,6 @@ namespace LineChart
         /// </summary>
         private void RefreshGraph()
         {
-            string strResult;
             try
             {
                 this.m_Width = this.pic.Width;
@@ -1662,9 +1659,8 @@ namespace LineChart
                 //执行画图
                 this.Draw();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                strResult = ex.Message;
             }
         }
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.Drawing;
-using System.Windows;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 
@@ -1235,7 +1233,7 @@ namespace LineChart
                 m_GChartBitmap = Graphics.FromImage(m_ChartBitmap);
                 Draw();
             }
-            catch (Exception ex) { string r = ex.Message; }
+            catch (Exception) { }
         }
 
         private void CalZoomWindowPara()
@@ -1644,7 +1642,7 @@ namespace LineChart
         private void DrawCursor()
         {
             int i = this.m_CursorPos;
-            string sx = string.Empty, sy = string.Empty, dx = string.Empty, dy = string.Empty, ss = string.Empty;
+            string sx = string.Empty, sy = string.Empty, dx = string.Empty, dy = string.Empty;
             if (this.m_ActiveCursorV == null)
                 return;
             m_ActiveCursorV.Location = new Point((int)m_Points[i].X, pic.Top + YChartInset);

@@ -1,13 +1,9 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Linq;
 using System.Windows.Forms;
-using System.Resources;
-using LineChart.Properties;
 
 namespace LineChart
 {
@@ -1335,9 +1331,8 @@ namespace LineChart
                 m_GChartBitmap = Graphics.FromImage(this.m_ChartBitmap);
                 Draw();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string str = ex.Message;
             }
         }
         private void CalZoomWindowPara()
@@ -1754,7 +1749,6 @@ namespace LineChart
             string sY = string.Empty;
             string sdX = string.Empty;
             string sdY = string.Empty;
-            string value = string.Empty;
             if (m_ActiveCursorV == null)
                 return;
             m_ActiveCursorV.Location = new Point((int)m_Points[pos].X, pic.Top + YChartInset);
