@@ -131,7 +131,7 @@ namespace LineChart
             get { return m_AxisColor; }
             set { m_AxisColor = value; }
         }
-        public Color BackColor
+        public new Color BackColor
         {
             get { return this.pic.BackColor; }
             set { this.pic.BackColor = value; }
@@ -660,7 +660,7 @@ namespace LineChart
             this.Size = new System.Drawing.Size(1200, 453);
             this.Load += new System.EventHandler(this.X3DChart_Load);
             this.Resize += new System.EventHandler(this.X3DChart_Resize);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.LineChartControl_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.X3DChart_KeyDown);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pic)).EndInit();
@@ -813,7 +813,7 @@ namespace LineChart
                 }
             }
         }
-        private void LineChartControl_KeyDown(object sender, KeyEventArgs e)
+        private void X3DChart_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {

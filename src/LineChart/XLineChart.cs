@@ -138,7 +138,7 @@ namespace LineChart
                 m_AxisColor = value;
             }
         }
-        public Color BackColor
+        public new Color BackColor
         {
             get
             {
@@ -782,7 +782,7 @@ namespace LineChart
             this.Size = new System.Drawing.Size(1200, 666);
             this.Load += new System.EventHandler(this.XLineChart_Load);
             this.Resize += new System.EventHandler(this.XLineChart_Resize);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.LineChartControl_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.XLineChart_KeyDown);
             this.toolStrip1.ResumeLayout(false);
             this.toolStrip1.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pic)).EndInit();
@@ -920,7 +920,7 @@ namespace LineChart
                 }
             }
         }
-        private void LineChartControl_KeyDown(object sender, KeyEventArgs e)
+        private void XLineChart_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Left)
             {
