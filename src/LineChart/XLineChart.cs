@@ -1270,7 +1270,6 @@ namespace LineChart
 
         #endregion
 
-        #region end
         /// <summary>
         /// 开始准备绘制图片
         /// </summary>
@@ -2082,6 +2081,5 @@ namespace LineChart
             this.lbl_CursorV.Height = this.pic.Height;
             this.lbl_CursorV2.Height = this.pic.Height;
         }
-        #endregion
     }
 }
