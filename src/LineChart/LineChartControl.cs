@@ -1540,7 +1540,7 @@ namespace LineChart
         /// <returns></returns>
         public float DateTimeToFloat(DateTime dt)
         {
-            return (float)((DateTimeToLong(dt) - this.m_BaseTicks) / (double)m_DateRatio);
+            return (float)DateTimeToDouble(dt);
         }
 
         /// <summary>

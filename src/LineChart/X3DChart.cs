@@ -1146,7 +1146,7 @@ namespace LineChart
         }
         public float DateTimeToFloat(DateTime dt)
         {
-            return (float)((DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
+            return (float)DateTimeToDouble(dt);
         }
         private const int m_DateRatio = 10000000;
         public double DateTimeToDouble(DateTime dt)

@@ -1242,7 +1242,7 @@ namespace LineChart
         }
         public float DateTimeToFloat(DateTime dt)
         {
-            return (float)((this.DateTimeToLong(dt) - m_BaseTicks) / (double)m_DateRatio);
+            return (float)this.DateTimeToDouble(dt);
         }
         public double DateTimeToDouble(DateTime dt)
         {
