@@ -1306,7 +1306,7 @@ namespace LineChart
                 if (this.m_XAxisValueType == AxisValueType.DateTime)
                 {
                     strShowX = this.GetXAxisString(m_XDoubleDate[index1]);
-                    strShowXDV = GetXAxisString(m_XDoubleDate[index2] - m_XDoubleDate[index1]);
+                    strShowXDV = TimeSpan.FromSeconds(m_XDoubleDate[index2] - m_XDoubleDate[index1]).ToString();
                 }
                 else
                 {
@@ -1316,7 +1316,7 @@ namespace LineChart
                 if (this.YAxisValueType == AxisValueType.DateTime)
                 {
                     strShowY = this.GetYAxisString(m_YDoubleDate[index1]);
-                    strShowYDV = GetYAxisString(m_YDoubleDate[index2] - m_YDoubleDate[index1]);
+                    strShowYDV = TimeSpan.FromSeconds(m_YDoubleDate[index2] - m_YDoubleDate[index1]).ToString();
                 }
                 else
                 {

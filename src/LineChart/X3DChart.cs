@@ -1657,7 +1657,7 @@ namespace LineChart
                 if (this.m_XAxisValueType == AxisValueType.DateTime)
                 {
                     sx = GetXAxisString(m_XDoubleDate[index1]);
-                    dx = GetXAxisString(m_XDoubleDate[index2] - m_XDoubleDate[index1]);
+                    dx = TimeSpan.FromSeconds(m_XDoubleDate[index2] - m_XDoubleDate[index1]).ToString();
                 }
                 else
                 {
@@ -1668,7 +1668,7 @@ namespace LineChart
                 if (this.m_YAxisValueType == AxisValueType.DateTime)
                 {
                     sy = GetYAxisString(m_YDoubleDate[index1]);
-                    dy = GetYAxisString(m_YDoubleDate[index2] - m_YDoubleDate[index1]);
+                    dy = TimeSpan.FromSeconds(m_YDoubleDate[index2] - m_YDoubleDate[index1]).ToString();
                 }
                 else
                 {

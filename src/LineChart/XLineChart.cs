@@ -1762,7 +1762,7 @@ namespace LineChart
                 if (m_XAxisValueType == AxisValueType.DateTime)
                 {
                     sX = this.GetXAxisString(m_XDoubleDate[index1]);
-                    sdX = this.GetXAxisString(m_XDoubleDate[index2] - m_XDoubleDate[index1]);
+                    sdX = TimeSpan.FromSeconds(m_XDoubleDate[index2] - m_XDoubleDate[index1]).ToString();
                 }
                 else
                 {
@@ -1772,7 +1772,7 @@ namespace LineChart
                 if (m_YAxisValueType == AxisValueType.DateTime)
                 {
                     sY = this.GetYAxisString(m_YDoubleDate[index1]);
-                    sdY = this.GetYAxisString(m_YDoubleDate[index2] - m_YDoubleDate[index1]);
+                    sdY = TimeSpan.FromSeconds(m_YDoubleDate[index2] - m_YDoubleDate[index1]).ToString();
                 }
                 else
                 {

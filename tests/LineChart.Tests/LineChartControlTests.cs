@@ -289,7 +289,7 @@ namespace LineChart.Tests
             Ui.Down(chart, MouseButtons.Left, Ui.Px(chart, points[1].X, 4).X, 100);
             Assert.Equal("X:03-02,Y:4.00", Ui.ReadOut(chart).Text);
             Ui.Down(chart, MouseButtons.Right, Ui.Px(chart, points[3].X, 4).X, 100);
-            Assert.Equal("X:03-02,Y:4.00  (ΔX:01-03,ΔY:2.00)", Ui.ReadOut(chart).Text);
+            Assert.Equal("X:03-02,Y:4.00  (ΔX:2.00:00:00,ΔY:2.00)", Ui.ReadOut(chart).Text);
 
             Ui.Click(chart, "热点选择");
             PointF px = Ui.Px(chart, points[2].X, points[2].Y);

@@ -239,6 +239,8 @@ namespace LineChart.Tests
 
             Ui.Down(chart, MouseButtons.Left, Deep(1, 6, 1, 2).X, 100);
             Assert.Equal("X:03-12,Y:6.00", Ui.ReadOut(chart).Text);
+            Ui.Down(chart, MouseButtons.Right, Deep(2, 4, 1, 2).X, 100);
+            Assert.Equal("X:03-12,Y:6.00  (ΔX:1.00:00:00,ΔY:-2.00)", Ui.ReadOut(chart).Text);
             Assert.Equal(86490.7, chart.DateTimeToDouble(new DateTime(2008, 1, 2, 0, 1, 30, 700)), 6);
             Assert.Equal(86490.7f, chart.DateTimeToFloat(new DateTime(2008, 1, 2, 0, 1, 30, 700)), 2);
         }

@@ -236,6 +236,8 @@ namespace LineChart.Tests
             ((ToolStripDropDownButton)Ui.Button(chart, "活动序列")).DropDownItems[1].PerformClick();
             Ui.Down(chart, MouseButtons.Left, Px(2, 0).X, 100);
             Assert.Equal("X:03-13,Y:02:00", Ui.ReadOut(chart).Text);
+            Ui.Down(chart, MouseButtons.Right, Px(0, 0).X, 100);
+            Assert.Equal("X:03-13,Y:02:00  (ΔX:-2.00:00:00,ΔY:-02:00:00)", Ui.ReadOut(chart).Text);
             Assert.Equal(86490.7, chart.DateTimeToDouble(new DateTime(2008, 1, 2, 0, 1, 30, 700)), 6);
             Assert.Equal(86490.7f, chart.DateTimeToFloat(new DateTime(2008, 1, 2, 0, 1, 30, 700)), 2);
         }
