@@ -1178,6 +1178,7 @@ namespace LineChart
         {
             try
             {
+                this.toolBarButtonSerials.DropDownItems.Clear();
                 for (int i = 0; i < m_Serials.Count; i++)
                 {
                     XSerials serial = m_Serials[i] as XSerials;

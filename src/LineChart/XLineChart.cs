@@ -1278,6 +1278,7 @@ namespace LineChart
             try
             {
                 //把序列添加到菜单中
+                toolBarButtonSerials.DropDownItems.Clear();
                 for (int i = 0; i < m_Serials.Count; i++)
                 {
                     XSerials xSerials = (XSerials)m_Serials[i];

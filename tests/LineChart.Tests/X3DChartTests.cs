@@ -76,6 +76,8 @@ namespace LineChart.Tests
             Assert.True(Ui.Shows(image, depth, Color.White));
             PointF name = Deep(0, 2, 1, 2);
             Assert.Contains(Enumerable.Range(1, 60), x => Enumerable.Range(-15, 10).Any(y => image.GetPixel((int)name.X + x, (int)name.Y + y).ToArgb() == Color.Magenta.ToArgb()));
+            chart.StartDraw();
+            Assert.Equal(2, SerialsMenu().DropDownItems.Count);
         }
 
         [Fact]

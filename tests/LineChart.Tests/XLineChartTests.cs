@@ -55,6 +55,8 @@ namespace LineChart.Tests
             Assert.Equal((6 * 1.5f + 1 / 1.5f) / 2, chart.m_YOrigin, 4);
             Assert.True(Ui.Shows(Ui.Image(chart), Px(0.5f, 2), Color.Red));
             Assert.True(Ui.Shows(Ui.Image(chart), Px(0.5f, 4), Color.Magenta));
+            chart.StartDraw();
+            Assert.Equal(new[] { "a", "b" }, ((ToolStripDropDownButton)Ui.Button(chart, "活动序列")).DropDownItems.Cast<ToolStripMenuItem>().Select(i => i.Text));
         }
 
         [Fact]
