@@ -415,7 +415,7 @@ namespace LineChart
             set
             {
                 m_Ydivs = value;
-                m_Xlabels = new string[m_Xdivs + 1];
+                m_Ylabels = new string[m_Ydivs + 1];
             }
         }
 

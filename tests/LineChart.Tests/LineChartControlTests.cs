@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -314,6 +315,16 @@ namespace LineChart.Tests
             float x = 40 + 320 * (2 - (chart.m_XOrigin - chart.m_XExtense / 2)) / chart.m_XExtense;
             float y = 260 - 220 * (8 - (chart.m_YOrigin - chart.m_YExtense / 2)) / chart.m_YExtense;
             Assert.True(Ui.Shows(print, new PointF(x, y), Color.Black));
+        }
+
+        [Fact]
+        public void YdivsSizesTheYLabelsOfEachChart()
+        {
+            foreach (Control c in new Control[] { chart, new XLineChart(), new X3DChart() })
+            {
+                ((dynamic)c).Ydivs = 4;
+                Assert.Equal(5, ((string[])c.GetType().GetField("m_Ylabels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).Length);
+            }
         }
 
         [Fact]
