@@ -76,6 +76,7 @@ namespace LineChart
                     e.Graphics.DrawArc(pen, origRect, 0, 90);
                     break;
                 }
+            pen.Dispose();
             }
 
 
