@@ -1127,6 +1127,7 @@ namespace LineChart
                 this.m_TransMatrix.Translate(0F, this.m_ChartHeight, MatrixOrder.Append);
                 this.m_TransMatrix.Translate(-this.m_Origin[0].X, -this.m_Origin[0].Y, MatrixOrder.Append);
                 this.m_TransMatrix.Translate(this.m_ChartWidth / 2, -this.m_ChartHeight / 2, MatrixOrder.Append);
+                this.m_ReversedTransMatrix?.Dispose();
                 this.m_ReversedTransMatrix = this.m_TransMatrix.Clone();
                 this.m_ReversedTransMatrix.Invert();
                 this.m_GChartBitmap.Clip = this.m_RegionClip;
@@ -1170,7 +1171,9 @@ namespace LineChart
             //横轴
             this.m_GChartBitmap.DrawLine(this.m_AxisPen, this.XChartInset, this.m_ChartHeight + this.YChartInset, this.m_ChartWidth + this.XChartInset, this.m_ChartHeight + this.YChartInset);
             drawArrow(new Point(m_ChartWidth + XChartInset, m_ChartHeight + YChartInset), new Point(m_ChartWidth + XChartInset + m_ChartWidth / Xdivs, m_ChartHeight + YChartInset), this.m_AxisPen);
+            this.m_RegionClip?.Dispose();
             this.m_RegionClip = new Region(new Rectangle(this.XChartInset, this.YChartInset, this.m_ChartWidth, this.m_ChartHeight));
+            this.m_RegionAll?.Dispose();
             this.m_RegionAll = new Region(new Rectangle(0, 0, this.m_Width, this.m_Height));
             #endregion
 
@@ -1192,6 +1195,7 @@ namespace LineChart
                 if (i == Xdivs)
                     m_XAxisMaxValue = m_XOrigin - m_XExtense / 2F + m_XExtense * i / Xdivs;
                 str = GetXAxisString(m_XOrigin - m_XExtense / 2F + m_XExtense * i / Xdivs);
+                sf.Dispose();
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 rf = new RectangleF(xx - m_ChartWidth / (2 * Xdivs), yy + 10, m_ChartWidth / Xdivs, 40);
@@ -1204,6 +1208,7 @@ namespace LineChart
             }
             //绘制X的单位
             xx = XChartInset + m_ChartWidth;
+            sf.Dispose();
             sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Far;
@@ -1218,6 +1223,7 @@ namespace LineChart
             {
                 yy = m_ChartHeight + YChartInset - i * m_ChartHeight / Ydivs;
                 str = GetYAxisString(m_YOrigin - m_YExtense / 2F + m_YExtense * i / Ydivs);
+                sf.Dispose();
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Far;
                 sf.LineAlignment = StringAlignment.Center;
@@ -1231,11 +1237,13 @@ namespace LineChart
             }
             //绘制Y轴单位
             yv = YChartInset;
+            sf.Dispose();
             sf = new StringFormat();
             sf.Alignment = StringAlignment.Far;
             sf.LineAlignment = StringAlignment.Center;
             rf = new RectangleF(0, yv - m_ChartHeight / (Ydivs), m_XChartInset - 10, m_ChartHeight / Ydivs);
             m_GChartBitmap.DrawString("(" + YUnit + ")", m_AxisFont, m_YAxisBrush, rf, sf);
+            sf.Dispose();
             #endregion
         }
 
@@ -1786,23 +1794,37 @@ namespace LineChart
                 }
 
                 //画笔，画刷，变换矩阵等
+                m_BrCursor?.Dispose();
                 m_BrCursor = new SolidBrush(PickPointsColor);
+                m_BrBack?.Dispose();
                 m_BrBack = new SolidBrush(BackColor);
+                m_BrPickPointsOff?.Dispose();
                 m_BrPickPointsOff = new SolidBrush(m_PointsColor);
+                m_TransMatrix?.Dispose();
                 m_TransMatrix = new Matrix();
+                m_LinePen?.Dispose();
                 m_LinePen = new Pen(LineColor, 1.0f);
+                m_PenCursor?.Dispose();
                 m_PenCursor = new Pen(PickPointsColor, 1.0f);
+                m_PenCursorErase?.Dispose();
                 m_PenCursorErase = new Pen(BackColor, 1.0f);
+                m_AxisPen?.Dispose();
                 m_AxisPen = new Pen(AxisColor, 1.0F);
 
                 Color sC = Color.FromArgb(128, m_GridLineColor);
+                m_GridLinePen?.Dispose();
                 m_GridLinePen = new Pen(sC, 1.0f);
 
+                m_XAxisBrush?.Dispose();
                 m_XAxisBrush = new SolidBrush(m_XFontColor);
+                m_YAxisBrush?.Dispose();
                 m_YAxisBrush = new SolidBrush(m_YFontColor);
 
+                m_AxisFont?.Dispose();
                 m_AxisFont = new Font("宋体", 8);
+                m_TitleFont?.Dispose();
                 m_TitleFont = new Font("宋体", 12);
+                m_TitleBrush?.Dispose();
                 m_TitleBrush = new SolidBrush(m_TitleColor);
 
                 m_Points = new PointF[m_PointsInput.Length];
@@ -2018,6 +2040,7 @@ namespace LineChart
                 m_TransMatrix.Translate(0.0F, ph, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
                 m_TransMatrix.Translate(pw / 2, -ph / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix?.Dispose();
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
 

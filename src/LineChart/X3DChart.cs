@@ -1111,6 +1111,7 @@ namespace LineChart
                 m_TransMatrix.Translate(0, chartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
                 m_TransMatrix.Translate(chartWidth / 2, -chartHeight / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix?.Dispose();
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
                 gp.Clip = regionClip;
@@ -1390,6 +1391,7 @@ namespace LineChart
                 m_TransMatrix.Translate(0, m_ChartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
                 m_TransMatrix.Translate(m_ChartWidth / 2, -m_ChartHeight / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix?.Dispose();
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
                 m_GChartBitmap.Clip = m_RegionClip;
@@ -1418,9 +1420,13 @@ namespace LineChart
             }
             m_PickPointsColor = s.PickPointsColor;
             m_PointsColor = s.PointsColor;
+            m_BrPickPointsOff?.Dispose();
             m_BrPickPointsOff = new SolidBrush(m_PointsColor);
+            m_PenCursor?.Dispose();
             m_PenCursor = new Pen(this.PickPointsColor, 1);
+            m_BrCursor?.Dispose();
             m_BrCursor = new SolidBrush(this.PickPointsColor);
+            m_LinePen?.Dispose();
             m_LinePen = new Pen(LineColor, 1);
             m_PointsInput = s.PointsInput;
             m_XDoubleDate = s.XDoubleDate;
@@ -1468,7 +1474,10 @@ namespace LineChart
                     sf.LineAlignment = StringAlignment.Near;
                     layoutRect = new RectangleF(m_Points[m_Points.Length - 1].X - m_XChartInset, m_Points[m_Points.Length - 1].Y - 20, m_XChartInset, m_YChartInset - 10);
                 }
-                m_GChartBitmap.DrawString(s.Name, m_TitleFont, new SolidBrush(s.LineColor), layoutRect, sf);
+                SolidBrush nameBrush = new SolidBrush(s.LineColor);
+                m_GChartBitmap.DrawString(s.Name, m_TitleFont, nameBrush, layoutRect, sf);
+                nameBrush.Dispose();
+                sf.Dispose();
             }
         }
         private void DrawSerials()
@@ -1508,7 +1517,9 @@ namespace LineChart
             drawArrow(new Point(m_ChartWidth + XChartInset, (int)(m_ChartHeight + YChartInset)), new Point((int)(m_ChartWidth + XChartInset + m_ChartWidth / Xdivs), (int)(m_ChartHeight + YChartInset)), m_AxisPen);
             
             //需要输入m_ChartWidth和m_ChartHeigh。构造clip region和整个区域的region
+            m_RegionClip?.Dispose();
             m_RegionClip = new Region(new Rectangle(XChartInset, YChartInset, m_ChartWidth, m_ChartHeight));
+            m_RegionAll?.Dispose();
             m_RegionAll = new Region(new Rectangle(0, 0, m_Width, m_Height));
             int x = 0;
             float opStartX;
@@ -1526,6 +1537,7 @@ namespace LineChart
                     if (x == 0) m_XAxisMinValue = m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs;
                     if (x == m_Xdivs) m_XAxisMaxValue = m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs;
                     s = GetXAxisString(m_XOrigin - m_XExtense / 2 + m_XExtense * x / m_Xdivs);
+                    sf.Dispose();
                     sf = new StringFormat();
                     sf.Alignment = StringAlignment.Center;
                     layoutRect = new RectangleF(opStartX - m_ChartWidth / (2 * m_Xdivs), opStartY + 10, m_ChartWidth / m_Xdivs, 40);
@@ -1537,6 +1549,7 @@ namespace LineChart
                     }
                 }
                 opStartX = XChartInset + m_ChartWidth;
+                sf.Dispose();
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Far;
@@ -1548,6 +1561,7 @@ namespace LineChart
                 {
                     opStartY = m_ChartHeight + YChartInset - y * m_ChartHeight / m_Ydivs;
                     s = GetYAxisString(m_YOrigin - m_YExtense / 2 + m_YExtense * y / m_Ydivs);
+                    sf.Dispose();
                     sf = new StringFormat();
                     sf.Alignment = StringAlignment.Far;
                     sf.LineAlignment = StringAlignment.Center;
@@ -1560,11 +1574,13 @@ namespace LineChart
                     }
                 }
                 opStartY = YChartInset;
+                sf.Dispose();
                 sf = new StringFormat();
                 sf.Alignment = StringAlignment.Far;
                 sf.LineAlignment = StringAlignment.Center;
                 layoutRect = new RectangleF(0, opStartY - m_ChartHeight / m_Ydivs, m_XChartInset - 10, m_ChartHeight / m_Ydivs);
                 m_GChartBitmap.DrawString("(" + m_YUnit + ")", m_AxisFont, m_YAxisBrush, layoutRect, sf);
+                sf.Dispose();
             }
             m_lenth = m_ChartHeight;
             m_GChartBitmap.DrawLine(m_AxisPen, (float)XChartInset, (float)(m_ChartHeight + YChartInset), m_lenth * cosx / 2 + XChartInset, m_lenth * (1 - sinx) / 2 + m_ChartHeight / 2 + YChartInset);
@@ -1888,17 +1904,27 @@ namespace LineChart
                     this.m_CursorPos = 0;
                 }
 
+                m_BrBack?.Dispose();
                 m_BrBack = new SolidBrush(BackColor);
+                m_TransMatrix?.Dispose();
                 m_TransMatrix = new Matrix();
+                m_PenCursorErase?.Dispose();
                 m_PenCursorErase = new Pen(BackColor, 1);
 
+                m_AxisPen?.Dispose();
                 m_AxisPen = new Pen(AxisColor, 1);
                 Color gridColor = Color.FromArgb(128, m_GridLineColor);
+                m_GridLinePen?.Dispose();
                 m_GridLinePen = new Pen(gridColor, 1);
+                m_XAxisBrush?.Dispose();
                 m_XAxisBrush = new SolidBrush(m_XFontColor);
+                m_YAxisBrush?.Dispose();
                 m_YAxisBrush = new SolidBrush(m_YFontColor);
+                m_AxisFont?.Dispose();
                 m_AxisFont = new Font("宋体", 8);
+                m_TitleFont?.Dispose();
                 m_TitleFont = new Font("宋体", 12);
+                m_TitleBrush?.Dispose();
                 m_TitleBrush = new SolidBrush(m_TitleColor);
             }
             catch (Exception ex)

@@ -1197,6 +1197,7 @@ namespace LineChart
                 m_TransMatrix.Translate(0, chartHeight, MatrixOrder.Append);
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
                 m_TransMatrix.Translate(chartWidth / 2, -chartHeight / 2, MatrixOrder.Append);
+                m_ReversedTransMatrix?.Dispose();
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
 
@@ -1508,6 +1509,7 @@ namespace LineChart
                 m_TransMatrix.Translate(-m_Origin[0].X, -m_Origin[0].Y, MatrixOrder.Append);
                 m_TransMatrix.Translate(m_ChartWidth / 2, -m_ChartHeight / 2, MatrixOrder.Append);
 
+                m_ReversedTransMatrix?.Dispose();
                 m_ReversedTransMatrix = m_TransMatrix.Clone();
                 m_ReversedTransMatrix.Invert();
 
@@ -1536,9 +1538,13 @@ namespace LineChart
             }
             m_PickPointsColor = s.PickPointsColor;
             m_PointsColor = s.PointsColor;
+            m_BrPickPointsOff?.Dispose();
             m_BrPickPointsOff = new SolidBrush(m_PointsColor);
+            m_PenCursor?.Dispose();
             m_PenCursor = new Pen(PickPointsColor, 1);
+            m_BrCursor?.Dispose();
             m_BrCursor = new SolidBrush(PickPointsColor);
+            m_LinePen?.Dispose();
             m_LinePen = new Pen(LineColor, 1);
 
             m_PointsInput = s.PointsInput;
@@ -1573,8 +1579,11 @@ namespace LineChart
                     rectF = new RectangleF(m_Points[m_Points.Length - 1].X - m_XChartInset,
                         m_Points[m_Points.Length - 1].Y, m_XChartInset, m_YChartInset - 10);
                 }
+                SolidBrush nameBrush = new SolidBrush(s.LineColor);
                 m_GChartBitmap.DrawString(s.Name, m_TitleFont,
-                                    new SolidBrush(s.LineColor), rectF, stringFormat);
+                                    nameBrush, rectF, stringFormat);
+                nameBrush.Dispose();
+                stringFormat.Dispose();
             }
 
         }
@@ -1617,8 +1626,10 @@ namespace LineChart
             drawArrow(new Point(m_ChartWidth + m_XChartInset, m_ChartHeight + m_YChartInset),
                 new Point(m_ChartWidth + m_XChartInset + m_ChartWidth / Xdivs, m_ChartHeight + m_YChartInset), m_AxisPen);
             //新建一个整个图形区域
+            m_RegionClip?.Dispose();
             m_RegionClip = new Region(new Rectangle(m_XChartInset,
                                                                m_YChartInset, m_ChartWidth, m_ChartHeight));
+            m_RegionAll?.Dispose();
             m_RegionAll = new Region(new Rectangle
                                               (0, 0, m_Width, m_Height));
 
@@ -1645,6 +1656,7 @@ namespace LineChart
                 if (i == Xdivs)
                     this.m_XAxisMaxValue = m_XOrigin - m_XExtense / 2 + m_XExtense * i / Xdivs;
                 s = GetXAxisString(m_XOrigin - m_XExtense / 2 + m_XExtense * i / Xdivs);
+                stringFormat.Dispose();
                 stringFormat = new StringFormat();
                 stringFormat.Alignment = StringAlignment.Center;
 
@@ -1658,6 +1670,7 @@ namespace LineChart
                 }
             }
             x = m_XChartInset + m_ChartWidth;
+            stringFormat.Dispose();
             stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Center;
             stringFormat.LineAlignment = StringAlignment.Far;
@@ -1670,6 +1683,7 @@ namespace LineChart
             {
                 y = m_ChartHeight + m_YChartInset - i * m_ChartHeight / Ydivs;
                 s = GetYAxisString(m_YOrigin - m_YExtense / 2 + m_YExtense * i / Ydivs);
+                stringFormat.Dispose();
                 stringFormat = new StringFormat();
                 stringFormat.Alignment = StringAlignment.Far;
                 stringFormat.LineAlignment = StringAlignment.Center;
@@ -1684,11 +1698,13 @@ namespace LineChart
                 }
             }
             y = m_YChartInset;
+            stringFormat.Dispose();
             stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Far;
             stringFormat.LineAlignment = StringAlignment.Center;
             rectF = new RectangleF(0, y - m_ChartHeight / (Ydivs), m_XChartInset - 10, m_ChartHeight / Ydivs);
             m_GChartBitmap.DrawString("(" + YUnit + ")", m_AxisFont, m_YAxisBrush, rectF, stringFormat);
+            stringFormat.Dispose();
 
         }
 
@@ -2000,17 +2016,27 @@ namespace LineChart
                     m_CursorPos = 0;
                 }
                 //  Creating objects that are used in the plotting and transform operations
+                m_BrBack?.Dispose();
                 m_BrBack = new SolidBrush(this.BackColor);
+                m_TransMatrix?.Dispose();
                 m_TransMatrix = new Matrix(1, 0, 0, 1, 0, 0);
+                m_PenCursorErase?.Dispose();
                 m_PenCursorErase = new Pen(this.BackColor, 1);
+                m_AxisPen?.Dispose();
                 m_AxisPen = new Pen(this.AxisColor, 1);
                 Color gridColor = Color.FromArgb(128, m_GridLineColor);
+                m_GridLinePen?.Dispose();
                 m_GridLinePen = new Pen(gridColor, 1);
 
+                m_XAxisBrush?.Dispose();
                 m_XAxisBrush = new SolidBrush(m_XFontColor);
+                m_YAxisBrush?.Dispose();
                 m_YAxisBrush = new SolidBrush(m_YFontColor);
+                m_AxisFont?.Dispose();
                 m_AxisFont = new Font("宋体", 8);
+                m_TitleFont?.Dispose();
                 m_TitleFont = new Font("宋体", 12);
+                m_TitleBrush?.Dispose();
                 m_TitleBrush = new SolidBrush(m_TitleColor);
             }
             catch (Exception ex)

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,6 +33,7 @@ namespace LineChart.Tests
                 Assert.Equal(Color.Red.ToArgb(), painted.GetPixel(arcX, arcY).ToArgb());
                 Assert.Equal(Color.Navy.ToArgb(), painted.GetPixel(otherX, otherY).ToArgb());
                 Assert.Equal(Color.Navy.ToArgb(), painted.GetPixel(50, 50).ToArgb());
+                Assert.True(Ui.Disposed(typeof(TransLineBase).GetField("pen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line)));
             }
         }
     }

@@ -103,6 +103,26 @@ namespace LineChart.Tests
             }
         }
 
+        /// <summary>
+        /// The objects a control holds in the named fields, names separated by spaces.
+        /// </summary>
+        public static object[] Held(Control control, string fields)
+        {
+            return fields.Split(' ').Select(f => control.GetType().GetField(f, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(control)).ToArray();
+        }
+
+        /// <summary>
+        /// Whether a GDI+ object (pen, brush, region, matrix, string format, font) is disposed: its native handles are cleared.
+        /// </summary>
+        public static bool Disposed(object gdiObject)
+        {
+            for (Type t = gdiObject.GetType(); t != null; t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (f.FieldType == typeof(IntPtr) && (IntPtr)f.GetValue(gdiObject) != IntPtr.Zero)
+                        return false;
+            return true;
+        }
+
         public static void Key(Control chart, Keys key)
         {
             Raise(chart, "OnKeyDown", new KeyEventArgs(key));
