@@ -1667,8 +1667,9 @@ namespace LineChart
                 //执行画图
                 this.Draw();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
         }
 

@@ -1235,7 +1235,7 @@ namespace LineChart
                 m_GChartBitmap = Graphics.FromImage(m_ChartBitmap);
                 Draw();
             }
-            catch (Exception) { }
+            catch (Exception ex) { System.Windows.Forms.MessageBox.Show(ex.ToString()); }
         }
 
         private void CalZoomWindowPara()

@@ -1332,8 +1332,9 @@ namespace LineChart
                 m_GChartBitmap = Graphics.FromImage(this.m_ChartBitmap);
                 Draw();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString());
             }
         }
         private void CalZoomWindowPara()
