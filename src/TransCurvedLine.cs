@@ -24,7 +24,7 @@ namespace LineChart
         /// Returns the displayed quarter circle type(different quarters) of the arc.
         /// </summary>
         [Category("Line Properties"),
-        DefaultValue(typeof(TransCurvedLineTypes), "TransCurvedLineTypes.LowerLeftQuarterCirle")]
+        DefaultValue(typeof(TransCurvedLineTypes), "UpperLeftQuarterCirle")]
         public TransCurvedLineTypes CurveType
             {
             get { return curveType; }
