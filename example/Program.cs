@@ -68,7 +68,10 @@ namespace LineChartExample
             menu.Items.Add("保存打印图像", null, delegate
             {
                 string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LineChartPrint.png");
-                chart.GeneratePrintImage(800, 600).Save(path, ImageFormat.Png);
+                using (Image print = chart.GeneratePrintImage(800, 600))
+                {
+                    print.Save(path, ImageFormat.Png);
+                }
                 MessageBox.Show(path, "打印图像已保存");
             });
             chart.ToolBarButtonOthersMenu = menu;
