@@ -1183,6 +1183,7 @@ namespace LineChart
                 for (int i = 0; i < m_Serials.Count; i++)
                 {
                     XSerials serial = m_Serials[i] as XSerials;
+                    serial.IsSelect = false;
                     ToolStripMenuItem item = new ToolStripMenuItem();
                     item.Name = "toolStripMenuItem" + i.ToString();
                     if (serial.Name == null || serial.Name.Length <= 0)

@@ -1283,6 +1283,7 @@ namespace LineChart
                 for (int i = 0; i < m_Serials.Count; i++)
                 {
                     XSerials xSerials = (XSerials)m_Serials[i];
+                    xSerials.IsSelect = false;
 
                     ToolStripMenuItem toolStripMenuItem =
                        new ToolStripMenuItem();

@@ -112,6 +112,8 @@ namespace LineChart.Tests
             Ui.Click(chart, "游标");
             Ui.Down(chart, MouseButtons.Left, Deep(1, 6, 1, 2).X, 100);
             Assert.Equal("X:1.00,Y:6.00", Ui.ReadOut(chart).Text);
+            chart.StartDraw();
+            Assert.Equal(new[] { true, false }, SerialsMenu().DropDownItems.Cast<ToolStripMenuItem>().Select(i => i.Checked));
         }
 
         [Fact]

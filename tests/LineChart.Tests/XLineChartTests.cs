@@ -120,6 +120,9 @@ namespace LineChart.Tests
             Ui.Click(chart, "游标");
             Ui.Down(chart, MouseButtons.Left, Px(1, 2).X, 100);
             Assert.Equal("X:1.00,Y:2.00", Ui.ReadOut(chart).Text);
+            chart.StartDraw();
+            Assert.Equal(new[] { true, false, false }, menu.DropDownItems.Cast<ToolStripMenuItem>().Select(i => i.Checked));
+            Assert.True(Ui.Shows(Ui.Image(chart), Px(0.5f, 2), Color.Red));
         }
 
         [Fact]
