@@ -321,14 +321,8 @@ namespace LineChart.Tests
         public void RedrawsAndStartDrawDisposeTheDrawingObjectsTheyReplace()
         {
             Plot(Points);
-            object[] drawn = Ui.Held(chart, "m_RegionClip m_RegionAll m_ReversedTransMatrix");
-            object[] started = Ui.Held(chart, "m_BrCursor m_BrBack m_BrPickPointsOff m_TransMatrix m_LinePen m_PenCursor m_PenCursorErase m_AxisPen m_GridLinePen m_XAxisBrush m_YAxisBrush m_AxisFont m_TitleFont m_TitleBrush");
-
-            Ui.Click(chart, "放大");
-            Assert.All(drawn, o => Assert.True(Ui.Disposed(o)));
-            Assert.All(started, o => Assert.False(Ui.Disposed(o)));
-            chart.StartDraw();
-            Assert.All(started, o => Assert.True(Ui.Disposed(o)));
+            Ui.DisposesWhatItReplaces(chart, "m_RegionClip m_RegionAll m_ReversedTransMatrix",
+                "m_BrCursor m_BrBack m_BrPickPointsOff m_TransMatrix m_LinePen m_PenCursor m_PenCursorErase m_AxisPen m_GridLinePen m_XAxisBrush m_YAxisBrush m_AxisFont m_TitleFont m_TitleBrush");
         }
 
         [Fact]

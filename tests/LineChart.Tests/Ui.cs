@@ -123,6 +123,21 @@ namespace LineChart.Tests
             return true;
         }
 
+        /// <summary>
+        /// Asserts that a redraw disposes what the chart held in the fields named by drawn, and StartDraw what it held in those named by started.
+        /// </summary>
+        public static void DisposesWhatItReplaces(dynamic chart, string drawn, string started)
+        {
+            object[] drawnObjects = Held(chart, drawn);
+            object[] startedObjects = Held(chart, started);
+
+            Click(chart, "放大");
+            Assert.All(drawnObjects, o => Assert.True(Disposed(o)));
+            Assert.All(startedObjects, o => Assert.False(Disposed(o)));
+            chart.StartDraw();
+            Assert.All(startedObjects, o => Assert.True(Disposed(o)));
+        }
+
         public static void Key(Control chart, Keys key)
         {
             Raise(chart, "OnKeyDown", new KeyEventArgs(key));

@@ -251,14 +251,8 @@ namespace LineChart.Tests
         public void RedrawsAndStartDrawDisposeTheDrawingObjectsTheyReplace()
         {
             Plot(Serial("a", Color.Lime, 1, 3, 2), Serial("b", Color.Magenta, 2, 6, 4));
-            object[] drawn = Ui.Held(chart, "m_RegionClip m_RegionAll m_ReversedTransMatrix m_LinePen m_PenCursor m_BrCursor m_BrPickPointsOff");
-            object[] started = Ui.Held(chart, "m_BrBack m_TransMatrix m_PenCursorErase m_AxisPen m_GridLinePen m_XAxisBrush m_YAxisBrush m_AxisFont m_TitleFont m_TitleBrush");
-
-            Ui.Click(chart, "放大");
-            Assert.All(drawn, o => Assert.True(Ui.Disposed(o)));
-            Assert.All(started, o => Assert.False(Ui.Disposed(o)));
-            chart.StartDraw();
-            Assert.All(started, o => Assert.True(Ui.Disposed(o)));
+            Ui.DisposesWhatItReplaces(chart, "m_RegionClip m_RegionAll m_ReversedTransMatrix m_LinePen m_PenCursor m_BrCursor m_BrPickPointsOff",
+                "m_BrBack m_TransMatrix m_PenCursorErase m_AxisPen m_GridLinePen m_XAxisBrush m_YAxisBrush m_AxisFont m_TitleFont m_TitleBrush");
         }
 
         [Fact]
