@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -331,7 +330,7 @@ namespace LineChart.Tests
             foreach (Control c in new Control[] { chart, new XLineChart(), new X3DChart() })
             {
                 ((dynamic)c).Ydivs = 4;
-                Assert.Equal(5, ((string[])c.GetType().GetField("m_Ylabels", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(c)).Length);
+                Assert.Equal(5, ((string[])Ui.Held(c, "m_Ylabels")[0]).Length);
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Drawing;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -33,7 +32,7 @@ namespace LineChart.Tests
                 Assert.Equal(Color.Red.ToArgb(), painted.GetPixel(arcX, arcY).ToArgb());
                 Assert.Equal(Color.Navy.ToArgb(), painted.GetPixel(otherX, otherY).ToArgb());
                 Assert.Equal(Color.Navy.ToArgb(), painted.GetPixel(50, 50).ToArgb());
-                Assert.True(Ui.Disposed(typeof(TransLineBase).GetField("pen", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(line)));
+                Assert.True(Ui.Disposed(Ui.Held(line, "pen")[0]));
             }
         }
     }

@@ -92,15 +92,7 @@ namespace LineChart.Tests
         /// </summary>
         public static bool Released(Control chart)
         {
-            Graphics g = (Graphics)chart.GetType().GetField("m_GPic", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(chart);
-            try
-            {
-                return g.Clip == null;
-            }
-            catch (ArgumentException)
-            {
-                return true;
-            }
+            return Disposed(Held(chart, "m_GPic")[0]);
         }
 
         /// <summary>
@@ -112,7 +104,7 @@ namespace LineChart.Tests
         }
 
         /// <summary>
-        /// Whether a GDI+ object (pen, brush, region, matrix, string format, font) is disposed: its native handles are cleared.
+        /// Whether a GDI+ object (graphics, pen, brush, region, matrix, string format, font) is disposed: its native handles are cleared.
         /// </summary>
         public static bool Disposed(object gdiObject)
         {
